@@ -1,0 +1,124 @@
+using System.Data;
+using Data.View;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using SettingsLib;
+using TranslateManager;
+
+namespace Common.Printing
+{
+    public class ReportHelp
+    {
+
+        IDevice device;
+        DataTable dt;
+
+        public ReportHelp(Data.View.IDevice device, DataTable dt)
+        {
+            this.device = device;
+            this.dt = dt;
+        }
+
+        public void PrintThermostaticCabinet()
+        {
+            PrintDocument printDocument = new PrintDocument();
+
+            PrintDialog printDlg = new PrintDialog();
+            printDlg.Document = printDocument;
+
+
+            PrintPreviewDialog pdlg = new PrintPreviewDialog();
+            pdlg.Document = printDocument;
+
+            printDocument.PrintPage += new PrintPageEventHandler(this.printDocument1_PrintPage);
+
+            if (printDlg.ShowDialog() == DialogResult.OK)
+            {
+                printDocument.Print();
+            }
+
+        }
+
+        /// <summary>
+        /// Column order follows the device flags: time, then humidity, door state, second
+        /// temperature and first temperature; row cells are consumed with the same flags in the
+        /// same order.
+        /// </summary>
+        private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
+        {
+            Graphics g = e.Graphics;
+            Font drawFont = new Font("Courier New", 10);
+
+            // Header labels are padded with spaces to line up under the fixed-width Courier New
+            // font.
+            string text = ResourceTranslateManager.Instance.GetString("Report", ConfigurationSettings.CurrentCulture) + "\n";
+
+            text = text + ResourceTranslateManager.Instance.GetString("Humidity", ConfigurationSettings.CurrentCulture) + "  ";
+
+            if (device.IsOpenDoorSensor)
+            {
+                text = text + "   " + ResourceTranslateManager.Instance.GetString("State", ConfigurationSettings.CurrentCulture);
+            }
+
+            if (device.IsAdditionalTemperatureSensor)
+            {
+                text = text + "    " + ResourceTranslateManager.Instance.GetString("Temperature2", ConfigurationSettings.CurrentCulture) + "  ";
+            }
+
+            if (device.IsHumiditySensor)
+            {
+                text = text + "      " + ResourceTranslateManager.Instance.GetString("Temperature1", ConfigurationSettings.CurrentCulture) + "\n";
+            }
+
+            text += "_______________________________________________\n";
+
+
+            g.DrawString(text, drawFont, Brushes.Black, 10, 10);
+
+
+            foreach (DataRow row in dt.Rows)
+            {
+                int index = 0;
+                // index advances only when a cell is printed, so a null cell makes the next column
+                // reread it.
+                string str = row[index++].ToString() + "         ";
+
+                if (row[index] != null)
+                    str = str + row[index++].ToString();
+                else
+                    str = str + "      ";
+
+                if (device.IsOpenDoorSensor)
+                {
+                    str = str + "      " + row[index++].ToString();
+                }
+
+                if (device.IsAdditionalTemperatureSensor)
+                {
+                    if (row[index] != null)
+                        str = str + "   " + row[index++].ToString();
+                    else
+                        str = str + "     ";
+                }
+
+                if (device.IsHumiditySensor)
+                {
+                    if (row[index] != null)
+                        str = str + "      " + row[index++].ToString();
+                    else
+                        str = str + "      ";
+                }
+
+                // Every row is drawn at the same origin as the header.
+                g.DrawString(str, drawFont, Brushes.Black, 10, 10);
+            }
+            drawFont.Dispose();
+        }
+
+
+
+
+
+    }
+}

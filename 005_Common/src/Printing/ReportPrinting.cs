@@ -1,0 +1,76 @@
+using System.Data;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using System.Globalization;
+using TranslateManager;
+
+namespace Common.Printing
+{
+    public class ReportPrinting
+    {
+        DataTable reportDT;
+        CultureInfo culture;
+
+        /// <summary>
+        /// Opens the print dialog immediately from the constructor.
+        /// </summary>
+        public ReportPrinting(DataTable ReportDT, CultureInfo culture)
+        {
+            this.culture = culture;
+            this.reportDT = ReportDT;
+            Sending();
+        }
+
+        private void Sending()
+        {
+
+            System.Drawing.Printing.PrintDocument printDocument = new System.Drawing.Printing.PrintDocument();
+
+            PrintDialog printDlg = new PrintDialog();
+            printDlg.Document = printDocument;
+
+
+            PrintPreviewDialog pdlg = new PrintPreviewDialog();
+            pdlg.Document = printDocument;
+
+            printDocument.PrintPage += new PrintPageEventHandler(this.Sending);
+
+            if (printDlg.ShowDialog() == DialogResult.OK)
+            {
+                printDocument.Print();
+            }
+
+        }
+
+        /// <summary>
+        /// Only the first row is used; its first six cells must be humidity, CO, voltage,
+        /// temperature 1, temperature 2 and light level, in that order.
+        /// </summary>
+        private void Sending(object sender, PrintPageEventArgs e)
+        {
+            Graphics g = e.Graphics;
+            Font drawFont = new Font("Courier New", 10);
+            object[] rg = reportDT.Rows[0].ItemArray;
+
+
+            // All lines are drawn at the same point (10, 10).
+            g.DrawString("\n" + ResourceTranslateManager.Instance.GetString("MinMaxAvg", culture), drawFont, Brushes.Black, 10, 10);
+            g.DrawString("_______________________________________", drawFont, Brushes.Black, 10, 10);
+
+            g.DrawString(ResourceTranslateManager.Instance.GetString("Parameter", culture) + "               " + ResourceTranslateManager.Instance.GetString("Value", culture), drawFont, Brushes.Black, 10, 10);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("Humidity", culture) + "                " + rg[0].ToString(), drawFont, Brushes.Black, 10, 10);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("CO", culture) + "                      " + rg[1].ToString(), drawFont, Brushes.Black, 10, 10);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("Voltage", culture) + "                  " + rg[2].ToString(), drawFont, Brushes.Black, 10, 10);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("Temperature1", culture) + "          " + rg[3].ToString(), drawFont, Brushes.Black, 10, 10);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("Temperature2", culture) + "          " + rg[4].ToString(), drawFont, Brushes.Black, 10, 10);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("LightLevel", culture) + "              " + rg[5].ToString(), drawFont, Brushes.Black, 10, 10);
+
+            drawFont.Dispose();
+
+        }
+
+
+
+    }
+}
