@@ -12,7 +12,7 @@ namespace UI
 
             // The window icon depends on the configured company setting, and every form derived
             // from this one inherits it.
-            if (Settings.ConfigurationSettings.Company == SettingsLib.Enum.Company.Plateau)
+            if (Settings.ConfigurationSettings.Company == SettingsLib.Enum.Company.CALVIRO)
             {
                 this.Icon = Properties.Resources.easylabBasic;
             }

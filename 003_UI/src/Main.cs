@@ -149,7 +149,7 @@ namespace UI
             // gets the default icon.
             switch (ConfigurationSettings.Company)
             {
-                case SettingsLib.Enum.Company.CalviRo:
+                case SettingsLib.Enum.Company.CALVIRO:
                     {
                         this.Icon = Properties.Resources.easylabBasic;
                     }

@@ -31,6 +31,26 @@ namespace SettingsLib
             set { configPath = value; }
         }
 
+        /// <summary>
+        /// The recent-hosts XML document, beside the configuration file.
+        /// </summary>
+        private static string hostsDocumentPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\EasyLab Basic\\RecentHosts.xml";
+        public static string HostsDocumentPath
+        {
+            get { return hostsDocumentPath; }
+            set { hostsDocumentPath = value; }
+        }
+
+        /// <summary>
+        /// Field separator of the exported text lists.
+        /// </summary>
+        private static string separatorList = ";";
+        public static string SeparatorList
+        {
+            get { return separatorList; }
+            set { separatorList = value; }
+        }
+
         public static string AppVersion
         {
             get 

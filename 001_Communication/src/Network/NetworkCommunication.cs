@@ -97,7 +97,7 @@ namespace Communication.Network
                     this.Top.UserId = Convert.ToInt32(dataArray[1]);
                     this.Top.UserRole = (UserRole)Enum.Parse(typeof(UserRole), dataArray[2]);
                     this.Top.DeviceType = (DeviceType)Enum.Parse(typeof(DeviceType), dataArray[3]);
-                    if (ConfigurationSettings.Company == Company.Gartalix)
+                    if (ConfigurationSettings.Company == Company.GALTEREN)
                     {
                         this.Top.DeviceDescription = "TOP6";
                     }
@@ -110,7 +110,7 @@ namespace Communication.Network
                     this.Top.TemperatureMax = Convert.ToInt16(dataArray[5]);
                     this.Top.IsOpenDoorSensor = Convert.ToBoolean(dataArray[6]);
                     this.Top.AdditionalSensor = (AdditionalSensor)Enum.Parse(typeof(AdditionalSensor), dataArray[7]);
-                    this.Top.IsAdditionalTemperatureSensor = this.Top.AdditionalSensor != AdditionalSensor.NotExists;
+                    this.Top.IsAdditionalTemperatureSensor = this.Top.AdditionalSensor != AdditionalSensor.None;
                     this.Top.IsHumiditySensor = Convert.ToBoolean(dataArray[8]);
                     this.Top.IsSegmentAirFlapControl = Convert.ToBoolean(dataArray[9]);
                     this.Top.IsSegmentFanControl = Convert.ToBoolean(dataArray[10]);
@@ -151,7 +151,7 @@ namespace Communication.Network
 
                     this.TemperatureConverter.DeviceConfiguration = this.Top;
 
-                    if (this.Top.UserRole == UserRole.Administrator)
+                    if (this.Top.UserRole == UserRole.Admin)
                     {
                         response = LoginResponse.AdministratorLogin;
                     }
@@ -284,7 +284,7 @@ namespace Communication.Network
                         value.RunningProgramStartDate = dataArray[17];
                     }
 
-                    if (this.Top.HumiditySensor.Has(HumiditySensor.Mixed))
+                    if (this.Top.HumiditySensor.Has(HumiditySensor.ThreeInternalSensors))
                     {
                         if (dataArray[18] != string.Empty)
                         {
@@ -467,7 +467,7 @@ namespace Communication.Network
                         recorderItem.Humidity = null;
                     }
 
-                    if (this.Top.HumiditySensor.Has(HumiditySensor.Mixed))
+                    if (this.Top.HumiditySensor.Has(HumiditySensor.ThreeInternalSensors))
                     {
                         if (this.Top.IsHumiditySensor && dataArray[7] != string.Empty)
                         {
@@ -1026,7 +1026,7 @@ namespace Communication.Network
                                 recorderItem.Humidity = Convert.ToDouble(dataArray[6], new CultureInfo(Constants.CULTURE_INFO));
                             }
 
-                            if (this.Top.HumiditySensor.Has(HumiditySensor.Mixed))
+                            if (this.Top.HumiditySensor.Has(HumiditySensor.ThreeInternalSensors))
                             {
                                 recorderItem.HumidityAdditional1 = Convert.ToDouble(dataArray[7], new CultureInfo(Constants.CULTURE_INFO));
                                 recorderItem.HumidityAdditional2 = Convert.ToDouble(dataArray[8], new CultureInfo(Constants.CULTURE_INFO));

@@ -26,7 +26,7 @@ namespace AppStarter
 			MessageBoxEx.EnableGlass = false;
 
 			// The edition must be set before the controller creates any forms that read settings.
-			SettingsLib.ConfigurationSettings.Company = Company.EasyLab;
+			SettingsLib.ConfigurationSettings.Company = Company.CALVIRO;
 			
             try
             {

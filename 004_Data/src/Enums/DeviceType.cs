@@ -21,6 +21,7 @@ namespace Data.Enums
         KK = 19, // sterylizator K-K-1 and K-K-2
         Thermomat = 20,
         RT = 21,
+        FreezersThermostaticLogger400DID = 22,
         IncuLine = 100
     }
 }

@@ -10,5 +10,10 @@ namespace Data.Enums
         Sht = 2,
         WaterSensor = 4,
         RS485 = 8,
+        TwoHumidity = 16,
+        ThreeHumidity = 32,
+        FourHumidity = 64,
+        ThreeInternalSensors = 128,
+        Internal = 256,
     }
 }

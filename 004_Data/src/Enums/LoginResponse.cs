@@ -14,6 +14,12 @@ namespace Data.Enums
         /// <summary>
         /// if someone logged as admin then not admin try to login
         /// </summary>
-        NoPermisionToLogin = 6
+        NoPermisionToLogin = 6,
+        Success = 7,
+        AdministratorLogin = 8,
+        ErrorIncorrectDetails = 9,
+        ErrorLimit = 10,
+        UnknownResponse = 11,
+        ErrorConnectNetwork = 12
     }
 }

@@ -11,5 +11,6 @@ namespace Data.Enums
         SetValueAchieved = 4,
         DelayedStart = 5,
         ProgramEnded = 6,
+        Freeze = 7,
     }
 }

@@ -9,5 +9,7 @@ public enum ProgramType
     SimpleWithTimePriority = 1,
     AdvancedWithTemperaturePriority = 2,
     AdvancedWithTimePriority = 4,
-    FastRegulator = 8
+    FastRegulator = 8,
+    SawtoothUpCooling = 16,
+    SawtoothDownCooling = 32
 }

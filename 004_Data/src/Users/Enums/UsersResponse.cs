@@ -17,6 +17,18 @@ namespace Data.Users.Enums
         NoProgramsToSet,
         NumberOfProgramToLow,
         UpdateUserFailed,
-        OnlyOneAdminAccountLeft
+        OnlyOneAdminAccountLeft,
+        UsersNoData,
+        AddSuccess,
+        IdExists,
+        AddError,
+        UpdateSuccess,
+        UpdateNotFound,
+        UpdateErrorLogged,
+        UpdateEditor,
+        UpdateError,
+        DeleteSuccess,
+        DeleteNotFound,
+        DeleteError
     }
 }

@@ -1,0 +1,9 @@
+namespace Common.FileData
+{
+    /// <summary>
+    /// Base of the data files.
+    /// </summary>
+    public abstract class FileDataBase
+    {
+    }
+}
