@@ -70,8 +70,8 @@ namespace Data
 
         #region Private methods
         /// <summary>
-        /// Writes the node to disk before the item is added to the list, so the id Count + 1 is the
-        /// one the item will have once it is added.
+        /// Writes the node to disk before the item is added to the list; the node keeps the item's
+        /// own Id, the one RemoveFromHostFile matches.
         /// </summary>
         private void AddInHostFileNetworkItem(HostValue hostItem)
         {
@@ -80,10 +80,7 @@ namespace Data
             att.Value = "Network";
             hostItemNode.Attributes.Append(att);
             att = xmlDoc.CreateAttribute("host_id");
-            // The id comes from the count, not from the largest id. After a removal a new item can
-            // reuse an id that is still in use, and RemoveFromHostFile would then delete both
-            // nodes.
-            att.Value = (_hostsList.Count + 1).ToString();
+            att.Value = hostItem.Id.ToString();
             hostItemNode.Attributes.Append(att);
             XmlNode nameNode = xmlDoc.CreateElement("host_name");
             nameNode.InnerText = hostItem.Name;
@@ -94,12 +91,12 @@ namespace Data
             hostItemNode.AppendChild(nameNode);
             hostItemNode.AppendChild(hostNode);
             hostItemNode.AppendChild(portNode);
-            // If the document has no root, for example before a successful load or after Clear,
-            // the node is dropped but the file is still saved.
-            if (xmlDoc.DocumentElement != null)
+            // A document without a root, as after loading a missing file, gets one first.
+            if (xmlDoc.DocumentElement == null)
             {
-                xmlDoc.DocumentElement.AppendChild(hostItemNode);
+                xmlDoc.AppendChild(xmlDoc.CreateElement("recent_hosts_collection"));
             }
+            xmlDoc.DocumentElement.AppendChild(hostItemNode);
             xmlDoc.Save(ConfigurationSettings.HostsDocumentPath);
         }
         private void AddInHostFileSerialItem(HostValue hostItem)
@@ -109,7 +106,7 @@ namespace Data
             att.Value = "Serial";
             hostItemNode.Attributes.Append(att);
             att = xmlDoc.CreateAttribute("host_id");
-            att.Value = (_hostsList.Count + 1).ToString();
+            att.Value = hostItem.Id.ToString();
             hostItemNode.Attributes.Append(att);
             XmlNode nameNode = xmlDoc.CreateElement("host_name");
             nameNode.InnerText = hostItem.Name;
@@ -121,10 +118,11 @@ namespace Data
             hostItemNode.AppendChild(nameNode);
             hostItemNode.AppendChild(addressNode);
             hostItemNode.AppendChild(portNameNode);
-            if (xmlDoc.DocumentElement != null)
+            if (xmlDoc.DocumentElement == null)
             {
-                xmlDoc.DocumentElement.AppendChild(hostItemNode);
+                xmlDoc.AppendChild(xmlDoc.CreateElement("recent_hosts_collection"));
             }
+            xmlDoc.DocumentElement.AppendChild(hostItemNode);
             xmlDoc.Save(ConfigurationSettings.HostsDocumentPath);
         }
         private void RemoveFromHostFile(HostValue hostItem)
@@ -205,9 +203,10 @@ namespace Data
         /// </summary>
         public void Clear()
         {
-            // This empties the in-memory document only and nothing is saved, so the file on disk
-            // keeps its hosts until the next save writes the now empty document.
+            // The file is saved with an empty collection, so a later load finds no hosts.
             xmlDoc.RemoveAll();
+            xmlDoc.AppendChild(xmlDoc.CreateElement("recent_hosts_collection"));
+            xmlDoc.Save(ConfigurationSettings.HostsDocumentPath);
             _hostsList.Clear();
         }
         /// <summary>
@@ -237,7 +236,7 @@ namespace Data
         public bool Remove(HostValue item)
         {
             // The file is changed first, using the item's Id, while the list removal matches on
-            // all fields. The two can therefore get out of step.
+            // all fields.
             RemoveFromHostFile(item);
             return _hostsList.Remove(item);
         }

@@ -91,10 +91,10 @@ namespace Common.Approximation
                 index = k;
                 for (int i = k; i < polinomial + 1; i++)
                 {
-                    if (t_array[i, k] > temp1)
+                    if (Math.Abs(t_array[i, k]) > temp1)
                     {
                         temp1 = Math.Abs(t_array[i, k]);
-                        index = k;
+                        index = i;
                     }
                 }
                 if (k != index)
@@ -146,10 +146,11 @@ namespace Common.Approximation
         }
 
         /// <summary>
-        /// Horner evaluation of ar[0] + ar[1]x + … + ar[n]x^n; the loop assumes n is at least 1.
+        /// Horner evaluation of ar[0] + ar[1]x + … + ar[n]x^n.
         /// </summary>
         double F(double[] ar, int n, double x)
         {
+            if (n == 0) return ar[0];
             double f = (double)ar[n] * x;
             for (int i = 1; i < n; ++i)
             {
