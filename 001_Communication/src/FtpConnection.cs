@@ -101,10 +101,13 @@ namespace Communication
                     {          
                         //prvo konvertuj hex u bin i upload-uj na server
                         IntelHexConverter hexCon = new IntelHexConverter();
+                        Directory.CreateDirectory(Path.Combine(file.DirectoryName, "bin"));
                         hexCon.ConvertToBinFile(file);
 
                         //upload konvertovanog fajla na lan server
-                        FileInfo binLoaderFile = new FileInfo(file.Directory + @"\FLASHUPG.BIN");
+                        FileInfo binLoaderFile = new FileInfo(Path.Combine(file.DirectoryName, "FLASHUPG.BIN"));
+                        binLoaderFile.Delete();
+                        File.Move(Path.Combine(file.DirectoryName, "bin", "binary.bin"), binLoaderFile.FullName);
                         filenameUri = new Uri("ftp://" + hostname + "/ISIS/" + binLoaderFile.Name);
                         UploadFile(filenameUri, binLoaderFile);
                         // This is the only place the return value changes, so one firmware file in
