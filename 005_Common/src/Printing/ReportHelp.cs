@@ -75,6 +75,7 @@ namespace Common.Printing
 
 
             g.DrawString(text, drawFont, Brushes.Black, 10, 10);
+            float y = 10 + g.MeasureString(text, drawFont).Height;
 
 
             foreach (DataRow row in dt.Rows)
@@ -110,8 +111,8 @@ namespace Common.Printing
                         str = str + "      ";
                 }
 
-                // Every row is drawn at the same origin as the header.
-                g.DrawString(str, drawFont, Brushes.Black, 10, 10);
+                g.DrawString(str, drawFont, Brushes.Black, 10, y);
+                y += drawFont.GetHeight(g);
             }
             drawFont.Dispose();
         }

@@ -54,17 +54,17 @@ namespace Common.Printing
             object[] rg = reportDT.Rows[0].ItemArray;
 
 
-            // All lines are drawn at the same point (10, 10).
+            float line = drawFont.GetHeight(g);
             g.DrawString("\n" + ResourceTranslateManager.Instance.GetString("MinMaxAvg", culture), drawFont, Brushes.Black, 10, 10);
-            g.DrawString("_______________________________________", drawFont, Brushes.Black, 10, 10);
+            g.DrawString("_______________________________________", drawFont, Brushes.Black, 10, 10 + 2 * line);
 
-            g.DrawString(ResourceTranslateManager.Instance.GetString("Parameter", culture) + "               " + ResourceTranslateManager.Instance.GetString("Value", culture), drawFont, Brushes.Black, 10, 10);
-            g.DrawString(ResourceTranslateManager.Instance.GetString("Humidity", culture) + "                " + rg[0].ToString(), drawFont, Brushes.Black, 10, 10);
-            g.DrawString(ResourceTranslateManager.Instance.GetString("CO", culture) + "                      " + rg[1].ToString(), drawFont, Brushes.Black, 10, 10);
-            g.DrawString(ResourceTranslateManager.Instance.GetString("Voltage", culture) + "                  " + rg[2].ToString(), drawFont, Brushes.Black, 10, 10);
-            g.DrawString(ResourceTranslateManager.Instance.GetString("Temperature1", culture) + "          " + rg[3].ToString(), drawFont, Brushes.Black, 10, 10);
-            g.DrawString(ResourceTranslateManager.Instance.GetString("Temperature2", culture) + "          " + rg[4].ToString(), drawFont, Brushes.Black, 10, 10);
-            g.DrawString(ResourceTranslateManager.Instance.GetString("LightLevel", culture) + "              " + rg[5].ToString(), drawFont, Brushes.Black, 10, 10);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("Parameter", culture) + "               " + ResourceTranslateManager.Instance.GetString("Value", culture), drawFont, Brushes.Black, 10, 10 + 3 * line);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("Humidity", culture) + "                " + rg[0].ToString(), drawFont, Brushes.Black, 10, 10 + 4 * line);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("CO", culture) + "                      " + rg[1].ToString(), drawFont, Brushes.Black, 10, 10 + 5 * line);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("Voltage", culture) + "                  " + rg[2].ToString(), drawFont, Brushes.Black, 10, 10 + 6 * line);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("Temperature1", culture) + "          " + rg[3].ToString(), drawFont, Brushes.Black, 10, 10 + 7 * line);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("Temperature2", culture) + "          " + rg[4].ToString(), drawFont, Brushes.Black, 10, 10 + 8 * line);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("LightLevel", culture) + "              " + rg[5].ToString(), drawFont, Brushes.Black, 10, 10 + 9 * line);
 
             drawFont.Dispose();
 
