@@ -78,10 +78,10 @@ namespace Communication.Network
             LoginResponse response;
             try
             {
-                var tcp = new TcpClient();
-                tcp.ReceiveTimeout = 15000;
-                tcp.Connect(this.Top.Hostname, this.Top.Port);
-                this.stream = tcp.GetStream();
+                this.client = new TcpClient();
+                this.client.ReceiveTimeout = 15000;
+                this.client.Connect(this.Top.Hostname, this.Top.Port);
+                this.stream = this.client.GetStream();
                 string frame = Constants.LOG_IN + login + Constants.DATA_DELIMITER + password;
                 byte[] data = this.utfEncoding.GetBytes(frame);
                 this.stream.Write(data, 0, data.Length);
@@ -555,8 +555,10 @@ namespace Communication.Network
 
             try
             {
+                int timeout = this.stream.ReadTimeout;
                 this.stream.ReadTimeout = 20000;
                 this.stream.Read(response, 0, response.Length);
+                this.stream.ReadTimeout = timeout;
 
                 unchecked
                 {
@@ -589,7 +591,7 @@ namespace Communication.Network
                             {
                                 program.SevenDayWorkTime[j] =
                                     Convert.ToString(response[i++]).PadLeft(2, '0') + ":" +
-                                    Convert.ToString(response[i++]).PadLeft(2, '0') + " " +
+                                    Convert.ToString(response[i++]).PadLeft(2, '0') + " - " +
                                     Convert.ToString(response[i++]).PadLeft(2, '0') + ":" +
                                     Convert.ToString(response[i++]).PadLeft(2, '0');
                             }
@@ -668,7 +670,7 @@ namespace Communication.Network
                 string frame = Constants.START + id;
                 if (delayedStart.HasValue)
                 {
-                    frame += Constants.DATA_DELIMITER + delayedStart.Value;
+                    frame += Constants.DATA_DELIMITER + delayedStart.Value.ToString(Constants.DATE_FORMAT);
                 }
 
                 byte[] data = this.utfEncoding.GetBytes(frame);
@@ -865,8 +867,10 @@ namespace Communication.Network
 
                 var response = new byte[150];
 
+                int timeout = this.stream.ReadTimeout;
                 this.stream.ReadTimeout = -1;
                 this.stream.Read(response, 0, 150);
+                this.stream.ReadTimeout = timeout;
 
                 string str = this.utfEncoding.GetString(response).TrimEnd('\0');
 
@@ -972,8 +976,10 @@ namespace Communication.Network
                 this.stream.Write(data, 0, data.Length);
 
                 var response = new byte[200];
+                int timeout = this.stream.ReadTimeout;
                 this.stream.ReadTimeout = 60000;
                 this.stream.Read(response, 0, 200);
+                this.stream.ReadTimeout = timeout;
 
                 string str = this.utfEncoding.GetString(response).TrimEnd('\0');
                 int counter = Convert.ToInt32(str);
@@ -981,12 +987,12 @@ namespace Communication.Network
                 IList<RecorderPointValue> recorder = new List<RecorderPointValue>(counter);
 
                 byte[] nextData = this.utfEncoding.GetBytes(Constants.RECORDER_NEXT);
-                this.stream.Write(nextData, 0, nextData.Length);
 
                 while (counter > 0)
                 {
-                    this.stream.Read(response, 0, 200);
-                    string rspStr = this.utfEncoding.GetString(response).TrimEnd('\0');
+                    this.stream.Write(nextData, 0, nextData.Length);
+                    int length = this.stream.Read(response, 0, 200);
+                    string rspStr = this.utfEncoding.GetString(response, 0, length).TrimEnd('\0');
 
                     string[] dataArray = rspStr.Split(';');
 
@@ -1046,10 +1052,6 @@ namespace Communication.Network
 
                             return null;
                         }
-                        else
-                        {
-                            this.stream.Write(nextData, 0, nextData.Length);
-                        }
                     }
                 }
 
@@ -1073,8 +1075,10 @@ namespace Communication.Network
 
                 var response = new byte[200];
 
+                int timeout = this.stream.ReadTimeout;
                 this.stream.ReadTimeout = 25000;
                 this.stream.Read(response, 0, 200);
+                this.stream.ReadTimeout = timeout;
                 string str = this.utfEncoding.GetString(response).TrimEnd('\0');
 
                 string[] dataArray = str.Split(';');
@@ -1507,20 +1511,22 @@ namespace Communication.Network
                 this.stream.Write(data, 0, data.Length);
 
                 var response = new byte[200];
+                int timeout = this.stream.ReadTimeout;
                 this.stream.ReadTimeout = 30000;
                 this.stream.Read(response, 0, 200);
+                this.stream.ReadTimeout = timeout;
 
                 string str = this.utfEncoding.GetString(response).TrimEnd('\0');
                 int counter = Convert.ToInt32(str);
 
                 IList<TopEventData> events = new List<TopEventData>();
                 byte[] nextData = this.utfEncoding.GetBytes(Constants.RECORDER_NEXT);
-                this.stream.Write(nextData, 0, nextData.Length);
 
                 while (counter > 0)
                 {
-                    this.stream.Read(response, 0, 200);
-                    string rspStr = this.utfEncoding.GetString(response).TrimEnd('\0');
+                    this.stream.Write(nextData, 0, nextData.Length);
+                    int length = this.stream.Read(response, 0, 200);
+                    string rspStr = this.utfEncoding.GetString(response, 0, length).TrimEnd('\0');
 
                     string[] dataArray = rspStr.Split(';');
 
@@ -1547,10 +1553,6 @@ namespace Communication.Network
                             byte[] abortData = this.utfEncoding.GetBytes(Constants.ABORT_DATA_DOWNLOADING);
                             this.stream.Write(abortData, 0, abortData.Length);
                             return null;
-                        }
-                        else
-                        {
-                            this.stream.Write(nextData, 0, nextData.Length);
                         }
                     }
                 }
