@@ -559,13 +559,16 @@ namespace UI
                     IList<Data.Events.DeviceEventModel> deviceEventsLogger = (IList<Data.Events.DeviceEventModel>)e.Result;
                     this.Invoke(new EventHandler(delegate
                     {
-                        Controls.ThermostaticLoggerControl dataControl = new Controls.ThermostaticLoggerControl(this, Serial.Device);
+                        CalviRo.UI.ThermostaticLogger dataControl = new CalviRo.UI.ThermostaticLogger(this, Serial.Device);
                         message = ResourceTranslateManager.Instance.GetString("EventsLogger", ConfigurationSettings.CurrentCulture);
                         dataControl.dgvRecorder.DataSource = deviceEventsLogger;
                         dataControl.Dock = DockStyle.Fill;
+                        dataControl.TopLevel = false;
+                        dataControl.FormBorderStyle = FormBorderStyle.None;
 
                         MainPanelContainer.Controls.Clear();
                         MainPanelContainer.Controls.Add(dataControl);
+                        dataControl.Show();
                         MainPanelContainer.Invalidate();
                     }));
                     string information = ResourceTranslateManager.Instance.GetString("Information", ConfigurationSettings.CurrentCulture);

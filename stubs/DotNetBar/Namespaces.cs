@@ -2,5 +2,3 @@
 namespace DevComponents.DotNetBar.Keyboard { internal static class NamespaceMarker { } }
 namespace DevComponents.DotNetBar.Layout { internal static class NamespaceMarker { } }
 namespace DevComponents.DotNetBar.Metro { internal static class NamespaceMarker { } }
-namespace DevComponents.DotNetBar.Controls { internal static class NamespaceMarker { } }
-namespace DevComponents.Editors { internal static class NamespaceMarker { } }

@@ -15,10 +15,10 @@ namespace CalviRo.AppStarter
 		{
 			var importFile = string.Empty;
 
-			UI.Splash splash = new UI.Splash();
+			global::UI.Splash splash = new global::UI.Splash();
 
 			// show 1st splash
-			UI.Splash tmpSplash = new UI.Splash();
+			global::UI.Splash tmpSplash = new global::UI.Splash();
 			tmpSplash.Show();
 
 			// show real splash
@@ -29,7 +29,7 @@ namespace CalviRo.AppStarter
 			tmpSplash.Close();
 
 			// create main form
-			var mainForm = new UI.Main();
+			var mainForm = new global::UI.Main();
 			// The main form is given the splash screen, so it takes over closing it.
 			mainForm.HSplashScreen = splash;
 			MainForm = mainForm;

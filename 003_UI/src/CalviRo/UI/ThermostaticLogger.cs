@@ -1,13 +1,14 @@
 namespace CalviRo.UI
 {
     using System;
+    using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
     using System.IO;
     using System.Windows.Forms;
     using Common;
-    using Data.Events;
-    using Data.View;
+    using global::Data.Events;
+    using global::Data.View;
     using DevComponents.DotNetBar;
     using SettingsLib;
     using TranslateManager;
@@ -16,7 +17,7 @@ namespace CalviRo.UI
     /// <summary>
     /// Represents a form to display a thermostatic logger data.
     /// </summary>
-    public class ThermostaticLogger : global::UI.BaseForm
+    public class ThermostaticLogger : global::UI.BaseForm, global::UI.Controls.ILoggerControl
     {
         /// <summary>
         /// Represents a shared <see cref="IDevice"/> object for user interface
@@ -331,9 +332,9 @@ namespace CalviRo.UI
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
                     // FileMode.Create truncates an existing file, and OverwritePrompt is false, so
-                    // the user is not warned before the file is emptied. Nothing is written into
-                    // it afterwards.
-                    File.Open(dialog.FileName, System.IO.FileMode.Create).Dispose();
+                    // the user is not warned before the file is replaced.
+                    FileStream fileStream = File.Open(dialog.FileName, System.IO.FileMode.Create);
+                    Common.SavingData.TextFile.EventsSTDSaveAs(device, dgvRecorder.DataSource as IList<DeviceEventModel>, fileStream);
                 }
             }
             catch
@@ -341,6 +342,33 @@ namespace CalviRo.UI
                 str = ResourceTranslateManager.Instance.GetString("Error", ConfigurationSettings.CurrentCulture);
                 str2 = ResourceTranslateManager.Instance.GetString("SavingRecorderError", ConfigurationSettings.CurrentCulture);
                 DevComponents.DotNetBar.MessageBoxEx.Show(str2, str, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);                
+            }
+        }
+
+        /// <summary>
+        /// Saves to csv file.
+        /// </summary>
+        public void SaveAsCsvFile()
+        {
+            string str, str2;
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.FileName = "";
+            dialog.OverwritePrompt = false;
+            dialog.Filter = ResourceTranslateManager.Instance.GetString("CsvFileFilter", ConfigurationSettings.CurrentCulture);
+
+            try
+            {
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    FileStream fileStream = File.Open(dialog.FileName, System.IO.FileMode.Create);
+                    global::UI._AppCode.CsvHelper.SaveAs(device, dgvRecorder.DataSource as IList<DeviceEventModel>, fileStream);
+                }
+            }
+            catch
+            {
+                str = ResourceTranslateManager.Instance.GetString("Error", ConfigurationSettings.CurrentCulture);
+                str2 = ResourceTranslateManager.Instance.GetString("SavingRecorderError", ConfigurationSettings.CurrentCulture);
+                DevComponents.DotNetBar.MessageBoxEx.Show(str2, str, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             }
         }
 
