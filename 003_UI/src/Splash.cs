@@ -49,6 +49,7 @@ namespace UI
             this.ControlBox = false;
             this.Name = "Splash";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.TopMost = true;
             this.ResumeLayout(false);
         }
 

@@ -186,6 +186,7 @@ namespace DevComponents.DotNetBar
             if (item.AutoExpandOnClick && item.SubItems.Count > 0)
             {
                 ContextMenuStrip menu = new ContextMenuStrip();
+                menu.Font = button.Font;
                 foreach (BaseItem subItem in item.SubItems)
                 {
                     ButtonItem subButton = subItem as ButtonItem;
