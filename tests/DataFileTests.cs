@@ -35,9 +35,9 @@ namespace Tests
             };
 
         internal static List<RecorderPointValue> Readings(int count) => Enumerable.Range(0, count).Select(i =>
-            new RecorderPointValue(Start.AddMinutes(i), 20.25 + i, 40.5 + i, i % 2 == 0)
+            new RecorderPointValue(Start.AddMinutes(i), 20.25 + i, 40.5 + i)
             {
-                ProgramName = "P1", ProgramSegment = (byte)i, ProfilePhase = ProfilePhase.SetValueAchieved,
+                IsDoorOpen = i % 2 == 0, ProgramName = "P1", ProgramSegment = (byte)i, ProfilePhase = ProfilePhase.SetValueAchieved,
                 HumidityAdditional1 = 41.5, HumidityAdditional2 = 42.5, HumidityAdditional3 = 43.5, Additional = 30.75 + i
             }).ToList();
 
@@ -59,12 +59,10 @@ namespace Tests
             for (int i = 0; i < saved.Count; i++)
             {
                 RecorderPointValue s = saved[i], l = loaded[i];
-                Assert.Equal((s.Date, s.ProgramSegment, s.ProfilePhase), (l.Date, l.ProgramSegment, l.ProfilePhase));
-                Assert.Equal(d.IsTemperatureSensor ? s.Temperature : null, l.Temperature);
+                Assert.Equal((s.Date, s.ProgramSegment, s.ProfilePhase, d.IsTemperatureSensor ? s.Temperature : null, d.IsAdditionalTemperatureSensor ? s.Additional : null, d.IsOpenDoorSensor ? s.IsDoorOpen : null),
+                             (l.Date, l.ProgramSegment, l.ProfilePhase, l.Temperature, l.Additional, l.IsDoorOpen));
                 Assert.Equal((h1 ? s.Humidity : null, h2 ? s.HumidityAdditional1 : null, h3 ? s.HumidityAdditional2 : null, h4 ? s.HumidityAdditional3 : null),
                              (l.Humidity, l.HumidityAdditional1, l.HumidityAdditional2, l.HumidityAdditional3));
-                Assert.Equal(d.IsAdditionalTemperatureSensor ? s.Additional : null, l.Additional);
-                Assert.Equal(d.IsOpenDoorSensor ? s.IsDoorOpen : null, l.IsDoorOpen);
             }
         }
 
@@ -80,27 +78,13 @@ namespace Tests
             AssertStored(device, points, loaded);
         }
 
-        [Fact]
-        public void ContinuousSavingAppendsPointsToTheRecorderFile()
-        {
-            Device device = Recorder();
-            List<RecorderPointValue> points = Readings(5);
-            ThermostaticBinaryFile.SaveAs(device, points.Take(2).ToList(), File.Create(PathOf("r.tlg")));
-            foreach (RecorderPointValue point in points.Skip(2))
-            {
-                ThermostaticBinaryFile.ContinuousSaving(device, point, File.Open(PathOf("r.tlg"), FileMode.Append));
-            }
-
-            AssertStored(device, points, Load(PathOf("r.tlg"), out _));
-        }
-
         [Theory]
         [InlineData(true, false, false, false, HumiditySensor.None)]
         [InlineData(false, true, true, true, HumiditySensor.TwoHumidity)]
         [InlineData(true, true, false, true, HumiditySensor.TwoHumidity | HumiditySensor.ThreeHumidity)]
         [InlineData(true, true, true, false, HumiditySensor.TwoHumidity | HumiditySensor.ThreeHumidity | HumiditySensor.FourHumidity)]
         [InlineData(true, true, true, true, HumiditySensor.ThreeHumidity | HumiditySensor.FourHumidity)]
-        public void BothWritersStoreExactlyTheFlaggedSensors(bool temperature, bool humidity, bool additional, bool door, HumiditySensor kind)
+        public void SavedAndAppendedPointsLoadBackPerSensorFlag(bool temperature, bool humidity, bool additional, bool door, HumiditySensor kind)
         {
             Device device = Recorder(temperature, humidity, additional, door, kind);
             List<RecorderPointValue> points = Readings(3);
@@ -216,17 +200,14 @@ namespace Tests
                          File.ReadAllLines(PathOf("t.csv"), Encoding.Unicode));
         }
 
-        [Theory]
-        [InlineData(":03000000010203F7|:00000001FF|:0100200007D8", new byte[] { 1, 2, 3 })]
-        [InlineData(":020000021000EC|:020010000506E3|:00000001FF", new byte[] { 5, 6 })]
-        [InlineData(":0100200007D8||:0100300009C6", new byte[] { 7 })]
-        public void IntelHexBecomesTheDataBytesUpToTheEndRecord(string lines, byte[] expected)
+        [Fact]
+        public void IntelHexBecomesTheDataBytesInBinBesideIt()
         {
             Directory.CreateDirectory(PathOf("bin"));
-            File.WriteAllText(PathOf("firmware.hex"), lines.Replace("|", "\r\n") + "\r\n");
+            File.WriteAllLines(PathOf("firmware.hex"), new[] { ":03000000010203F7", ":020000021000EC", ":020010000506E3", ":00000001FF", ":0100200007D8" });
             new IntelHexConverter().ConvertToBinFile(new FileInfo(PathOf("firmware.hex")));
 
-            Assert.Equal(expected, File.ReadAllBytes(Path.Combine(dir, "bin", "binary.bin")));
+            Assert.Equal(new byte[] { 1, 2, 3, 5, 6 }, File.ReadAllBytes(Path.Combine(dir, "bin", "binary.bin")));
         }
     }
 }

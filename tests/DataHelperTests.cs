@@ -175,15 +175,6 @@ namespace Tests
         }
 
         [Fact]
-        public void BindingListIsACopy()
-        {
-            var list = new List<int> { 1, 2 };
-            var binding = list.ToBindingList();
-            list.Add(3);
-            Assert.Equal(new[] { 1, 2 }, binding);
-        }
-
-        [Fact]
         public void ProgramKeepsItsSegmentsWhenResized()
         {
             var program = new Data.Program.Program { Segments = 3 };

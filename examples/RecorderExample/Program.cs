@@ -28,7 +28,7 @@ namespace RecorderExample
             var readings = new List<RecorderPointValue>();
             for (int i = 0; i < 3; i++)
             {
-                readings.Add(new RecorderPointValue(new DateTime(2024, 5, 6, 7, 8 + i, 0), 21.5 + i, 45 + i, i == 1));
+                readings.Add(new RecorderPointValue(new DateTime(2024, 5, 6, 7, 8 + i, 0), 21.5 + i, 45 + i) { IsDoorOpen = i == 1 });
             }
 
             string recorderFile = Path.Combine(dir, "recorder.tlg"), textFile = Path.Combine(dir, "recorder.txt");
