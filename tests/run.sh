@@ -3,11 +3,14 @@
 set -e
 cd "$(dirname "$0")/.."
 dotnet build ChamberLogger.sln -nologo -v q
+# The serial tests open pseudo-terminals, whose modem-line ioctls need the pty shim preloaded.
+mkdir -p stubs/PtyShim/bin
+gcc -shared -fPIC -o stubs/PtyShim/bin/libptyshim.so stubs/PtyShim/ptyshim.c -ldl
 export MONO_IOMAP=all
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 mkdir -p tests/bin/results
 set +e
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/Debug/net48/Tests.dll -parallel none -noshadow -xml tests/bin/results/results.xml "$@"
+xvfb-run -a -s "-screen 0 1280x1024x24" env LD_PRELOAD="$PWD/stubs/PtyShim/bin/libptyshim.so" mono "$runner" tests/bin/Debug/net48/Tests.dll -parallel none -noshadow -xml tests/bin/results/results.xml "$@"
 code=$?
 set -e
 python3 - <<'PY'

@@ -1,0 +1,251 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Communication.Serial;
+using Communication.Serial.Enums;
+using Data.Enums;
+using SettingsLib;
+using TranslateManager;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// A serial line to the stand-in device (stubs/SerialDevice): socat's pty linked as a free
+    /// /dev/ttyS41-49, relayed through this process to the device, so that a test can stop the
+    /// device or garble its answers. Without a device state the line is silent. Opening the pty
+    /// needs stubs/PtyShim preloaded (tests/run.sh does it).
+    /// </summary>
+    public sealed class SerialLine : IDisposable
+    {
+        public static readonly string Root = FindRoot(AppDomain.CurrentDomain.BaseDirectory);
+        public static readonly string Sample = File.ReadAllText(Path.Combine(Root, "stubs", "SerialDevice", "sample-device.txt"));
+        public readonly string PortName = Enumerable.Range(41, 9).Select(n => "/dev/ttyS" + n).First(name => !File.Exists(name));
+        public volatile bool Noise;
+        private readonly string stateFile = Path.GetTempFileName();
+        private readonly Process socat, device;
+
+        public SerialLine(string state)
+        {
+            socat = Start("socat", "PTY,link=" + PortName + ",raw,echo=0 STDIO");
+            for (int wait = 0; !File.Exists(PortName) && wait < 500; wait++)
+            {
+                Thread.Sleep(20);
+            }
+            if (state == null)
+            {
+                return;
+            }
+            File.WriteAllText(stateFile, state);
+            device = Start("mono", "\"" + Path.Combine(Root, "stubs", "SerialDevice", "bin", "Debug", "net48", "SerialDevice.exe") + "\" \"" + stateFile + "\"");
+            Stream fromLine = socat.StandardOutput.BaseStream, toDevice = device.StandardInput.BaseStream;
+            Stream fromDevice = device.StandardOutput.BaseStream, toLine = socat.StandardInput.BaseStream;
+            new Thread(() => Copy(fromLine, toDevice, false)) { IsBackground = true }.Start();
+            new Thread(() => Copy(fromDevice, toLine, true)) { IsBackground = true }.Start();
+        }
+
+        /// <summary>Sends on what it reads; the device's answers go frame by frame, and with Noise one bit of each CRC flips.</summary>
+        private void Copy(Stream from, Stream to, bool answers)
+        {
+            byte[] buffer = new byte[260];
+            try
+            {
+                int count;
+                while ((count = answers ? ReadFrame(from, buffer) : from.Read(buffer, 0, buffer.Length)) > 0)
+                {
+                    buffer[count - 1] ^= (byte)(answers && Noise ? 1 : 0);
+                    to.Write(buffer, 0, count);
+                    to.Flush();
+                }
+            }
+            catch (IOException)
+            {
+            }
+        }
+
+        private static int ReadFrame(Stream from, byte[] buffer)
+        {
+            int count = 0;
+            for (int read = 1; read > 0 && count < (count < 3 ? 3 : buffer[2] + 5); count += read)
+            {
+                read = from.Read(buffer, count, (count < 3 ? 3 : buffer[2] + 5) - count);
+            }
+            return count;
+        }
+
+        public void StopDevice()
+        {
+            device.Kill();
+            device.WaitForExit();
+        }
+
+        public void Dispose()
+        {
+            if (device != null && !device.HasExited)
+            {
+                StopDevice();
+            }
+            // On the end of its input socat ends and removes the link.
+            socat.StandardInput.Close();
+            if (!socat.WaitForExit(5000))
+            {
+                socat.Kill();
+            }
+            File.Delete(stateFile);
+        }
+
+        private static Process Start(string file, string arguments)
+        {
+            return Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+        }
+
+        private static string FindRoot(string dir)
+        {
+            return File.Exists(Path.Combine(dir, "ChamberLogger.sln")) ? dir : FindRoot(Path.GetDirectoryName(dir.TrimEnd('/')));
+        }
+    }
+
+    public class SerialTests : IDisposable
+    {
+        private SerialLine line;
+        private SerialPort port;
+
+        private SerialCommunication Connect(string state)
+        {
+            line = new SerialLine(state);
+            port = new SerialPort(line.PortName) { Encoding = Encoding.GetEncoding("ISO-8859-2") };
+            port.Open();
+            return new SerialCommunication(port);
+        }
+
+        public void Dispose()
+        {
+            port.Close();
+            line.Dispose();
+        }
+
+        private static string Text(string key)
+        {
+            return ResourceTranslateManager.Instance.GetString(key, ConfigurationSettings.CurrentCulture);
+        }
+
+        [Fact]
+        public void DeviceInfoReadsTheDeviceAndSetsTheConverter()
+        {
+            var serial = Connect(SerialLine.Sample);
+
+            var device = serial.DeviceInfo();
+
+            Assert.Same(device, serial.Device);
+            Assert.Equal("Cieplarka z chłodzeniem CLW 115|CLW/115/0421|-10|70|CLW|Sht|1", string.Join("|", device.DeviceDescription, device.SerialNumber, device.TemperatureMin, device.TemperatureMax, device.DeviceType, device.HumiditySensor, device.Address));
+            Assert.True(device.IsTemperatureSensor && device.IsHumiditySensor && device.IsOpenDoorSensor && device.IsMemory && device.IsModbusCrc);
+            Assert.False(device.IsAdditionalTemperatureSensor || device.IsAmbientTemperatureSensor);
+            Assert.Equal("°C", serial.TemperatureConverter.GetDegreeWithScaleSymbol());
+        }
+
+        [Fact]
+        public void GetRecorderDownloadsEveryReadingAndReportsEachOne()
+        {
+            var serial = Connect(SerialLine.Sample);
+            serial.DeviceInfo();
+            var worker = new BackgroundWorker { WorkerReportsProgress = true };
+            var reports = new List<int>();
+            worker.ProgressChanged += (sender, e) => reports.Add(e.ProgressPercentage);
+
+            int count = serial.DataCountInfo(SerialCommand.Recorders);
+            var recorder = serial.GetRecorder(worker, count);
+
+            Assert.Equal(new[] { 1, 2, 3, 4, 5 }, reports);
+            Assert.Equal(new DateTime(2024, 5, 6, 10, 15, 0), recorder[3].Date);
+            Assert.Equal("21.5 45.2 closed|28.75 47.9 closed|37 50.1 open|37.04  closed|-3.5 49.6 closed",
+                string.Join("|", recorder.Select(p => p.Temperature + " " + p.Humidity + " " + (p.IsDoorOpen == true ? "open" : "closed"))));
+            Assert.Equal(new[] { Text("door_closed"), Text("door_open") }, recorder.Select(p => p.IsDoorOpenDescription).Distinct());
+            Assert.Equal(new byte[] { 1, 1, 1, 2, 2 }, recorder.Select(p => p.ProgramSegment));
+            Assert.Equal(ProfilePhase.ProgramEnded, recorder[4].ProfilePhase);
+        }
+
+        [Fact]
+        public void GetEventsLoggerDownloadsEveryEventWithItsValue()
+        {
+            var serial = Connect(SerialLine.Sample);
+            serial.DeviceInfo();
+
+            int count = serial.DataCountInfo(SerialCommand.EventsLogger);
+            var events = serial.GetEventsLogger(new BackgroundWorker { WorkerReportsProgress = true }, count);
+
+            Assert.Equal(6, count);
+            Assert.Equal(new DateTime(2024, 5, 6, 9, 59, 30), events[0].Date);
+            Assert.Equal("EV_DEVICE_ON EV_PROGRAM_RUN EV_OPEN_DOOR EV_CLOSE_DOOR EV_TEMP_HI EV_PROGRAM_END", string.Join(" ", events.Select(e => e.Code)));
+            Assert.Equal(new object[] { null, 3, null, null, 38.5, 3 }, events.Select(e => e.Value));
+        }
+
+        [Theory]
+        [InlineData("TemperatureSensor AdditionalSensor AmbientTemperatureSensor", "Fahrenheit", "70.5 20.25 -", "70.5|||20.25||°F")]
+        [InlineData("HumiditySensor AmbientTemperatureSensor OpenDoorSensor", "Celsius", "55 - open", "|55|||True|°C")]
+        [InlineData("OpenDoorSensor AdditionalSensor", "Celsius", "- closed", "||||False|°C")]
+        public void ReadingsFollowTheSensorsTheDeviceReports(string sensors, string scale, string values, string expected)
+        {
+            var serial = Connect("sensors = " + sensors + "\nscale = " + scale + "\nreading = 2024-01-02 03:04:05 0 Delay " + values + "\n");
+            serial.DeviceInfo();
+
+            var point = serial.GetRecorder(new BackgroundWorker { WorkerReportsProgress = true }, 1).Single();
+
+            Assert.Equal(expected, string.Join("|", point.Temperature, point.Humidity, point.AmbientTemperature, point.Additional, point.IsDoorOpen, serial.TemperatureConverter.GetDegreeWithScaleSymbol()));
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void DeviceInfoIsNullWithoutAValidAnswer(bool garbled)
+        {
+            var serial = Connect(garbled ? SerialLine.Sample : null);
+            line.Noise = garbled;
+
+            Assert.Null(serial.DeviceInfo());
+            Assert.Null(serial.Device);
+        }
+
+        [Theory]
+        [InlineData(false, typeof(TimeoutException))]
+        [InlineData(true, typeof(InvalidDataException))]
+        public void DownloadFailsWhenTheDeviceStopsOrItsAnswerIsGarbled(bool garbled, Type expected)
+        {
+            var serial = Connect(SerialLine.Sample);
+            serial.DeviceInfo();
+            if (garbled)
+            {
+                line.Noise = true;
+            }
+            else
+            {
+                line.StopDevice();
+            }
+
+            Assert.Throws(expected, () => serial.DataCountInfo(SerialCommand.Recorders));
+        }
+
+        [Fact]
+        public void GetRecorderStopsWhenCancelled()
+        {
+            var serial = Connect(SerialLine.Sample);
+            serial.DeviceInfo();
+            // Not started, the worker reports progress at once on this thread.
+            var worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+            worker.ProgressChanged += (sender, e) =>
+            {
+                if (e.ProgressPercentage == 2)
+                {
+                    worker.CancelAsync();
+                }
+            };
+
+            Assert.Equal(2, serial.GetRecorder(worker, 5).Count);
+        }
+    }
+}
