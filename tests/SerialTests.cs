@@ -19,7 +19,7 @@ namespace Tests
     /// <summary>
     /// A serial line to the stand-in device (stubs/SerialDevice): socat's pty linked as a free
     /// /dev/ttyS41-49, relayed through this process to the device, so that a test can stop the
-    /// device or garble its answers. Without a device state the line is silent. Opening the pty
+    /// device, hold back or garble its answers. Without a device state the line is silent. Opening the pty
     /// needs stubs/PtyShim preloaded (tests/run.sh does it).
     /// </summary>
     public sealed class SerialLine : IDisposable
@@ -27,7 +27,7 @@ namespace Tests
         public static readonly string Root = FindRoot(AppDomain.CurrentDomain.BaseDirectory);
         public static readonly string Sample = File.ReadAllText(Path.Combine(Root, "stubs", "SerialDevice", "sample-device.txt"));
         public readonly string PortName = Enumerable.Range(41, 9).Select(n => "/dev/ttyS" + n).First(name => !File.Exists(name));
-        public volatile bool Noise;
+        public volatile bool Noise, Hold;
         private readonly string stateFile = Path.GetTempFileName();
         private readonly Process socat, device;
 
@@ -50,7 +50,7 @@ namespace Tests
             new Thread(() => Copy(fromDevice, toLine, true)) { IsBackground = true }.Start();
         }
 
-        /// <summary>Sends on what it reads; the device's answers go frame by frame, and with Noise one bit of each CRC flips.</summary>
+        /// <summary>Sends on what it reads; the device's answers go frame by frame, not while Hold, and with Noise one bit of each CRC flips.</summary>
         private void Copy(Stream from, Stream to, bool answers)
         {
             byte[] buffer = new byte[260];
@@ -59,6 +59,10 @@ namespace Tests
                 int count;
                 while ((count = answers ? ReadFrame(from, buffer) : from.Read(buffer, 0, buffer.Length)) > 0)
                 {
+                    while (answers && Hold)
+                    {
+                        Thread.Sleep(10);
+                    }
                     buffer[count - 1] ^= (byte)(answers && Noise ? 1 : 0);
                     to.Write(buffer, 0, count);
                     to.Flush();
@@ -143,7 +147,7 @@ namespace Tests
             var device = serial.DeviceInfo();
 
             Assert.Same(device, serial.Device);
-            Assert.Equal("Cieplarka z chłodzeniem CLW 115|CLW/115/0421|-10|70|CLW|Sht|1", string.Join("|", device.DeviceDescription, device.SerialNumber, device.TemperatureMin, device.TemperatureMax, device.DeviceType, device.HumiditySensor, device.Address));
+            Assert.Equal("Chłodziarka ZLN|ZLN/115/0421|-10|70|ZLN|Sht|1", string.Join("|", device.DeviceDescription, device.SerialNumber, device.TemperatureMin, device.TemperatureMax, device.DeviceType, device.HumiditySensor, device.Address));
             Assert.True(device.IsTemperatureSensor && device.IsHumiditySensor && device.IsOpenDoorSensor && device.IsMemory && device.IsModbusCrc);
             Assert.False(device.IsAdditionalTemperatureSensor || device.IsAmbientTemperatureSensor);
             Assert.Equal("°C", serial.TemperatureConverter.GetDegreeWithScaleSymbol());
@@ -228,6 +232,22 @@ namespace Tests
             }
 
             Assert.Throws(expected, () => serial.DataCountInfo(SerialCommand.Recorders));
+        }
+
+        [Fact]
+        public void ALateAnswerIsNotTakenForTheNextRequest()
+        {
+            var serial = Connect(SerialLine.Sample);
+            serial.DeviceInfo();
+            line.Hold = true;
+            Assert.Throws<TimeoutException>(() => serial.DataCountInfo(SerialCommand.Recorders));
+            line.Hold = false;
+            for (int wait = 0; port.BytesToRead < 9 && wait < 500; wait++)
+            {
+                Thread.Sleep(10);
+            }
+
+            Assert.Equal(6, serial.DataCountInfo(SerialCommand.EventsLogger));
         }
 
         [Fact]
