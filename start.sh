@@ -1,13 +1,25 @@
 #!/usr/bin/env bash
 # Starts the program under Mono (building it first if needed); inside Xvfb when there is no display.
+# The stand-in serial device (stubs/SerialDevice) answers on /dev/ttyS40, a pty from socat, with its
+# state from the file in SERIAL_DEVICE (default stubs/SerialDevice/sample-device.txt); the pty shim
+# (stubs/PtyShim) is preloaded so that the program can open that pty.
 set -e
+state=$(realpath "${SERIAL_DEVICE:-$(dirname "$0")/stubs/SerialDevice/sample-device.txt}")
 cd "$(dirname "$0")"
 exe=002_AppStarter/bin/Debug/net48/AppStarter.exe
-if [ ! -f "$exe" ] || [ -n "$(find 00* stubs Directory.Build.props -newer "$exe" \( -name '*.cs' -o -name '*.resx' -o -name '*.csproj' -o -name '*.props' \) -print -quit)" ]; then
+device=stubs/SerialDevice/bin/Debug/net48/SerialDevice.exe
+if [ ! -f "$exe" ] || [ ! -f "$device" ] || [ -n "$(find 00* stubs Directory.Build.props -newer "$exe" \( -name '*.cs' -o -name '*.resx' -o -name '*.csproj' -o -name '*.props' \) -print -quit)" ]; then
     dotnet build 002_AppStarter/AppStarter.csproj -nologo -v q
+    dotnet build stubs/SerialDevice/SerialDevice.csproj -nologo -v q
 fi
-export MONO_IOMAP=all
+mkdir -p stubs/PtyShim/bin
+gcc -shared -fPIC -o stubs/PtyShim/bin/libptyshim.so stubs/PtyShim/ptyshim.c -ldl
+socat PTY,link=/dev/ttyS40,raw,echo=0 EXEC:"mono $device $state" &
+socat=$!
+trap 'kill $socat 2>/dev/null' EXIT
+export MONO_IOMAP=all LD_PRELOAD=$PWD/stubs/PtyShim/bin/libptyshim.so
 if [ -n "$DISPLAY" ]; then
-    exec mono "$exe" "$@"
+    mono "$exe" "$@"
+    exit
 fi
-exec xvfb-run -a -s "-screen 0 1280x1024x24" mono "$exe" "$@"
+xvfb-run -a -s "-screen 0 1280x1024x24" mono "$exe" "$@"

@@ -7,12 +7,16 @@ using System.IO.Ports;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using Communication.Serial;
 using Communication.Serial.Enums;
+using Data.Dictionary;
 using Data.Enums;
 using SettingsLib;
 using TranslateManager;
+using UI;
 using Xunit;
+using static Tests.UiTests;
 
 namespace Tests
 {
@@ -68,8 +72,9 @@ namespace Tests
                     to.Flush();
                 }
             }
-            catch (IOException)
+            catch (Exception)
             {
+                // The line was closed.
             }
         }
 
@@ -266,6 +271,147 @@ namespace Tests
             };
 
             Assert.Equal(2, serial.GetRecorder(worker, 5).Count);
+        }
+    }
+
+    /// <summary>The device jobs, driven through Main's and NewConnectionWindow's own handlers against the stand-in device.</summary>
+    [Collection("UI")]
+    public class SerialJobTests : IDisposable
+    {
+        private readonly SerialLine line = new SerialLine(SerialLine.Sample);
+        private readonly string txt = Path.Combine(Path.GetTempPath(), "serial-" + Guid.NewGuid() + ".txt");
+
+        public void Dispose()
+        {
+            line.Dispose();
+            File.Delete(txt);
+            File.Delete(Path.ChangeExtension(txt, ".csv"));
+        }
+
+        // Chooses the port in the connection dialog and accepts; a failure message is answered.
+        private static void Connect(Main main, string portName, string failure = null)
+        {
+            Answer(f => f is NewConnectionWindow, f =>
+            {
+                ComboBox ports = Get<ComboBox>(f, "cbPort");
+                ports.SelectedIndex = ((List<DictionaryItem>)ports.DataSource).FindIndex(item => item.Name == portName);
+                Button accept = Find<Button>(f, Text("Accept"));
+                if (failure == null)
+                {
+                    accept.PerformClick();
+                }
+                else
+                {
+                    Answer(box => AllText(box).Contains(failure), box => ((Button)box.AcceptButton).PerformClick(), accept.PerformClick);
+                }
+            }, () => Call(main, "btnConnect_Click", null, EventArgs.Empty));
+        }
+
+        private static void Download(Main main, string handler, string message)
+        {
+            Answer(f => AllText(f).Contains(message), f => ((Button)f.AcceptButton).PerformClick(), () => Call(main, handler, null, EventArgs.Empty));
+        }
+
+        [Fact]
+        public void ConnectShowsTheDevicePanel()
+        {
+            UiThread.Run(delegate
+            {
+                Main main = OpenMain();
+                Connect(main, line.PortName);
+
+                Assert.Equal("Chłodziarka ZLN", main.Serial.Device.DeviceDescription);
+                Assert.Equal(Text("Disconnect"), Get<DevComponents.DotNetBar.ButtonItem>(main, "btnConnect").Text);
+                string shown = AllText(Get<Control>(main, "DeviceInfoPanelContainer"));
+                foreach (string text in new[] { "Chłodziarka ZLN", "ZLN/115/0421", "-10 - 70 °C", line.PortName, "9600", "8", Text("One"), Text("None") })
+                {
+                    Assert.Contains("\n" + text + "\n", shown);
+                }
+                Close(main);
+            });
+        }
+
+        [Fact]
+        public void ConnectToAPortWhereNothingAnswersShowsTheConnectionFailure()
+        {
+            using (SerialLine silent = new SerialLine(null))
+            {
+                UiThread.Run(delegate
+                {
+                    Main main = OpenMain();
+                    Connect(main, silent.PortName, Text("ConnectionFailure"));
+
+                    Assert.Null(main.Serial);
+                    Assert.Empty(Get<Control>(main, "DeviceInfoPanelContainer").Controls);
+                    Close(main);
+                });
+            }
+        }
+
+        [Fact]
+        public void DownloadedReadingsFillTheTableAndExportAsTxtAndCsv()
+        {
+            string csv = Path.ChangeExtension(txt, ".csv");
+            UiThread.Run(delegate
+            {
+                Main main = OpenMain();
+                Connect(main, line.PortName);
+                Download(main, "btnDownload_Click", Text("DownloadingCompleted"));
+
+                var view = Assert.IsType<UI.Controls.ThermostaticDataControl>(Assert.Single(Get<Control>(main, "MainPanelContainer").Controls));
+                Assert.Equal(5, view.dgvRecorder.Rows.Count);
+                Assert.Equal(Text("door_open"), view.dgvRecorder.Rows[2].Cells["IsDoorOpenDescription"].FormattedValue);
+                foreach (string file in new[] { txt, csv })
+                {
+                    Answer(f => AllText(f).Contains(Text("SavingRecorderCompleted")), f => ((Button)f.AcceptButton).PerformClick(),
+                        () => Answer(IsFileDialog, f => Save(f, file), () => Call(main, file == txt ? "btnExportToTXT_Click" : "btnExportToCSV_Click", null, EventArgs.Empty)));
+                }
+                Close(main);
+            });
+            string[] txtLines = File.ReadAllLines(txt, Encoding.Unicode), csvLines = File.ReadAllLines(csv, Encoding.Unicode);
+            Assert.Equal(9, txtLines.Length);
+            Assert.EndsWith("\t37.04\t" + Text("NotAvailable") + "\t" + Text("door_closed"), txtLines[7]);
+            Assert.Equal(9, csvLines.Length);
+            Assert.EndsWith(";-3.5;49.6;" + Text("door_closed"), csvLines[8]);
+        }
+
+        [Fact]
+        public void DownloadedEventLogFillsTheTableAndDisconnectEmptiesBothPanels()
+        {
+            UiThread.Run(delegate
+            {
+                Main main = OpenMain();
+                Connect(main, line.PortName);
+                Download(main, "btnDownloadEventLog_Click", Text("DownloadingCompleted"));
+
+                var view = Assert.IsType<CalviRo.UI.ThermostaticLogger>(Assert.Single(Get<Control>(main, "MainPanelContainer").Controls));
+                Assert.Equal(6, view.dgvRecorder.Rows.Count);
+                Assert.Equal(Text("EV_PROGRAM_RUN") + "|" + Text("Program") + " 3", view.dgvRecorder.Rows[1].Cells["Code"].FormattedValue + "|" + view.dgvRecorder.Rows[1].Cells["Value"].FormattedValue);
+                Assert.Equal(Text("EV_TEMP_HI") + "|38.5 °C", view.dgvRecorder.Rows[4].Cells["Code"].FormattedValue + "|" + view.dgvRecorder.Rows[4].Cells["Value"].FormattedValue);
+
+                SerialPort port = main.Serial.Serial;
+                Call(main, "btnConnect_Click", null, EventArgs.Empty);
+                Assert.Null(main.Serial);
+                Assert.False(port.IsOpen);
+                Assert.Empty(Get<Control>(main, "DeviceInfoPanelContainer").Controls);
+                Assert.Empty(Get<Control>(main, "MainPanelContainer").Controls);
+                Close(main);
+            });
+        }
+
+        [Fact]
+        public void DeviceStoppedBeforeTheDownloadShowsTheTimeout()
+        {
+            UiThread.Run(delegate
+            {
+                Main main = OpenMain();
+                Connect(main, line.PortName);
+                line.StopDevice();
+                Download(main, "btnDownload_Click", Text("TimeoutException"));
+
+                Assert.Empty(Get<Control>(main, "MainPanelContainer").Controls);
+                Close(main);
+            });
         }
     }
 }

@@ -163,7 +163,7 @@ namespace Tests
             File.Delete(csv);
         }
 
-        private static Main OpenMain()
+        internal static Main OpenMain()
         {
             Main main = new Main();
             main.HSplashScreen = new Splash();
@@ -172,7 +172,7 @@ namespace Tests
         }
 
         // Waits for Main's timer to close the splash, then disposes both windows.
-        private static void Close(Main main)
+        internal static void Close(Main main)
         {
             DateTime end = DateTime.Now.AddSeconds(20);
             while (!main.Enabled && DateTime.Now < end)
@@ -185,13 +185,13 @@ namespace Tests
             main.Dispose();
         }
 
-        private static string Text(string key, CultureInfo chosen = null)
+        internal static string Text(string key, CultureInfo chosen = null)
         {
             return ResourceTranslateManager.Instance.GetString(key, chosen ?? ConfigurationSettings.CurrentCulture);
         }
 
         // Runs action; a timer meanwhile answers the first visible window that matches.
-        private static void Answer(Func<Form, bool> match, Action<Form> answer, Action action)
+        internal static void Answer(Func<Form, bool> match, Action<Form> answer, Action action)
         {
             bool answered = false;
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
@@ -223,20 +223,20 @@ namespace Tests
             }
         }
 
-        private static bool IsFileDialog(Form form)
+        internal static bool IsFileDialog(Form form)
         {
             return form.GetType().Assembly == typeof(Form).Assembly && form.GetType() != typeof(Form) && form.AcceptButton != null;
         }
 
         // Types the path into the file dialog's name box and presses its Save button.
-        private static void Save(Form dialog, string path)
+        internal static void Save(Form dialog, string path)
         {
             ComboBox name = Find<ComboBox>(dialog, null, c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
             name.Text = path;
             ((Button)dialog.AcceptButton).PerformClick();
         }
 
-        private static string AllText(Control control)
+        internal static string AllText(Control control)
         {
             StringBuilder text = new StringBuilder(control.Text).Append('\n');
             foreach (Control child in control.Controls)
@@ -246,7 +246,7 @@ namespace Tests
             return text.ToString();
         }
 
-        private static T Find<T>(Control parent, string text, Func<T, bool> match = null) where T : Control
+        internal static T Find<T>(Control parent, string text, Func<T, bool> match = null) where T : Control
         {
             foreach (Control child in parent.Controls)
             {
@@ -264,7 +264,7 @@ namespace Tests
             return null;
         }
 
-        private static T Get<T>(object target, string field)
+        internal static T Get<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
@@ -274,7 +274,7 @@ namespace Tests
             target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
         }
 
-        private static void Call(object target, string method, params object[] args)
+        internal static void Call(object target, string method, params object[] args)
         {
             try
             {
