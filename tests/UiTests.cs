@@ -163,6 +163,21 @@ namespace Tests
             File.Delete(csv);
         }
 
+        [Fact]
+        public void AnErrorOnTheUiThreadAsksAndRetryKeepsTheProgramRunning()
+        {
+            UiThread.Run(delegate
+            {
+                Main main = OpenMain();
+                MethodInfo handler = typeof(CalviRo.AppStarter.SingleInstanceController).Assembly.GetType("AppStarter.Program")
+                    .GetMethod("Application_ThreadException", BindingFlags.NonPublic | BindingFlags.Static);
+                Answer(f => AllText(f).Contains("lost the link"), f => Find<Button>(f, null, b => b.DialogResult == DialogResult.Retry).PerformClick(),
+                    () => handler.Invoke(null, new object[] { null, new ThreadExceptionEventArgs(new InvalidOperationException("lost the link")) }));
+                Assert.True(main.Visible);
+                Close(main);
+            });
+        }
+
         private static Main OpenMain()
         {
             Main main = new Main();
@@ -314,6 +329,7 @@ namespace Tests
                 Application.ThreadException += (sender, e) => threadException = e.Exception;
                 created = new Control();
                 created.CreateControl();
+                SynchronizationContext.SetSynchronizationContext(new UiContext());
                 ready.Set();
                 Application.Run();
             });
@@ -328,6 +344,9 @@ namespace Tests
         {
             Exception failure = null;
             threadException = null;
+            // Mono posts the work of every Windows Forms context to the first thread that made one;
+            // while this runs, this thread keeps its own.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             invoker.Invoke(new MethodInvoker(delegate
             {
                 try
@@ -339,11 +358,26 @@ namespace Tests
                     failure = e;
                 }
             }));
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             if (failure != null)
             {
                 throw new Exception("UI thread: " + failure.Message, failure);
             }
             Assert.Null(threadException);
+        }
+
+        // Runs posted work (such as a BackgroundWorker's progress and completion) on the UI thread.
+        private class UiContext : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                invoker.BeginInvoke(d, state);
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                invoker.Invoke(d, state);
+            }
         }
     }
 }
