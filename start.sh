@@ -9,8 +9,7 @@ cd "$(dirname "$0")"
 exe=002_AppStarter/bin/Debug/net48/AppStarter.exe
 device=stubs/SerialDevice/bin/Debug/net48/SerialDevice.exe
 if [ ! -f "$exe" ] || [ ! -f "$device" ] || [ -n "$(find 00* stubs Directory.Build.props -newer "$exe" \( -name '*.cs' -o -name '*.resx' -o -name '*.csproj' -o -name '*.props' \) -print -quit)" ]; then
-    dotnet build 002_AppStarter/AppStarter.csproj -nologo -v q
-    dotnet build stubs/SerialDevice/SerialDevice.csproj -nologo -v q
+    dotnet build 002_AppStarter/AppStarter.csproj -nologo -v q && dotnet build stubs/SerialDevice/SerialDevice.csproj -nologo -v q && touch "$exe"
 fi
 mkdir -p stubs/PtyShim/bin
 gcc -shared -fPIC -o stubs/PtyShim/bin/libptyshim.so stubs/PtyShim/ptyshim.c -ldl
