@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Starts the program under Mono (building it first if needed); inside Xvfb when there is no display.
+# Builds and starts the program under Mono; inside Xvfb when there is no display.
 # The stand-in serial device (stubs/SerialDevice) answers on /dev/ttyS40, a pty from socat, with its
 # state from the file in SERIAL_DEVICE (default stubs/SerialDevice/sample-device.txt); the pty shim
 # (stubs/PtyShim) is preloaded so that the program can open that pty.
@@ -8,9 +8,8 @@ state=$(realpath "${SERIAL_DEVICE:-$(dirname "$0")/stubs/SerialDevice/sample-dev
 cd "$(dirname "$0")"
 exe=002_AppStarter/bin/Debug/net48/AppStarter.exe
 device=stubs/SerialDevice/bin/Debug/net48/SerialDevice.exe
-if [ ! -f "$exe" ] || [ ! -f "$device" ] || [ -n "$(find 00* stubs Directory.Build.props -newer "$exe" \( -name '*.cs' -o -name '*.resx' -o -name '*.csproj' -o -name '*.props' \) -print -quit)" ]; then
-    dotnet build 002_AppStarter/AppStarter.csproj -nologo -v q && dotnet build stubs/SerialDevice/SerialDevice.csproj -nologo -v q && touch "$exe"
-fi
+dotnet build 002_AppStarter/AppStarter.csproj -nologo -v q
+dotnet build stubs/SerialDevice/SerialDevice.csproj -nologo -v q
 mkdir -p stubs/PtyShim/bin
 gcc -shared -fPIC -o stubs/PtyShim/bin/libptyshim.so stubs/PtyShim/ptyshim.c -ldl
 socat PTY,link=/dev/ttyS40,raw,echo=0 EXEC:"mono $device $state" &
