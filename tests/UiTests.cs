@@ -163,7 +163,22 @@ namespace Tests
             File.Delete(csv);
         }
 
-        private static Main OpenMain()
+        [Fact]
+        public void AnErrorOnTheUiThreadAsksAndRetryKeepsTheProgramRunning()
+        {
+            UiThread.Run(delegate
+            {
+                Main main = OpenMain();
+                MethodInfo handler = typeof(CalviRo.AppStarter.SingleInstanceController).Assembly.GetType("AppStarter.Program")
+                    .GetMethod("Application_ThreadException", BindingFlags.NonPublic | BindingFlags.Static);
+                Answer(f => AllText(f).Contains("lost the link"), f => Find<Button>(f, null, b => b.DialogResult == DialogResult.Retry).PerformClick(),
+                    () => handler.Invoke(null, new object[] { null, new ThreadExceptionEventArgs(new InvalidOperationException("lost the link")) }));
+                Assert.True(main.Visible);
+                Close(main);
+            });
+        }
+
+        internal static Main OpenMain()
         {
             Main main = new Main();
             main.HSplashScreen = new Splash();
@@ -172,7 +187,7 @@ namespace Tests
         }
 
         // Waits for Main's timer to close the splash, then disposes both windows.
-        private static void Close(Main main)
+        internal static void Close(Main main)
         {
             DateTime end = DateTime.Now.AddSeconds(20);
             while (!main.Enabled && DateTime.Now < end)
@@ -185,13 +200,13 @@ namespace Tests
             main.Dispose();
         }
 
-        private static string Text(string key, CultureInfo chosen = null)
+        internal static string Text(string key, CultureInfo chosen = null)
         {
             return ResourceTranslateManager.Instance.GetString(key, chosen ?? ConfigurationSettings.CurrentCulture);
         }
 
         // Runs action; a timer meanwhile answers the first visible window that matches.
-        private static void Answer(Func<Form, bool> match, Action<Form> answer, Action action)
+        internal static void Answer(Func<Form, bool> match, Action<Form> answer, Action action)
         {
             bool answered = false;
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
@@ -223,20 +238,20 @@ namespace Tests
             }
         }
 
-        private static bool IsFileDialog(Form form)
+        internal static bool IsFileDialog(Form form)
         {
             return form.GetType().Assembly == typeof(Form).Assembly && form.GetType() != typeof(Form) && form.AcceptButton != null;
         }
 
         // Types the path into the file dialog's name box and presses its Save button.
-        private static void Save(Form dialog, string path)
+        internal static void Save(Form dialog, string path)
         {
             ComboBox name = Find<ComboBox>(dialog, null, c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
             name.Text = path;
             ((Button)dialog.AcceptButton).PerformClick();
         }
 
-        private static string AllText(Control control)
+        internal static string AllText(Control control)
         {
             StringBuilder text = new StringBuilder(control.Text).Append('\n');
             foreach (Control child in control.Controls)
@@ -246,7 +261,7 @@ namespace Tests
             return text.ToString();
         }
 
-        private static T Find<T>(Control parent, string text, Func<T, bool> match = null) where T : Control
+        internal static T Find<T>(Control parent, string text, Func<T, bool> match = null) where T : Control
         {
             foreach (Control child in parent.Controls)
             {
@@ -264,7 +279,7 @@ namespace Tests
             return null;
         }
 
-        private static T Get<T>(object target, string field)
+        internal static T Get<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
@@ -274,7 +289,7 @@ namespace Tests
             target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
         }
 
-        private static void Call(object target, string method, params object[] args)
+        internal static void Call(object target, string method, params object[] args)
         {
             try
             {
@@ -314,6 +329,7 @@ namespace Tests
                 Application.ThreadException += (sender, e) => threadException = e.Exception;
                 created = new Control();
                 created.CreateControl();
+                SynchronizationContext.SetSynchronizationContext(new UiContext());
                 ready.Set();
                 Application.Run();
             });
@@ -328,6 +344,9 @@ namespace Tests
         {
             Exception failure = null;
             threadException = null;
+            // Mono posts the work of every Windows Forms context to the first thread that made one;
+            // while this runs, this thread keeps its own.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             invoker.Invoke(new MethodInvoker(delegate
             {
                 try
@@ -339,11 +358,26 @@ namespace Tests
                     failure = e;
                 }
             }));
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             if (failure != null)
             {
                 throw new Exception("UI thread: " + failure.Message, failure);
             }
             Assert.Null(threadException);
+        }
+
+        // Runs posted work (such as a BackgroundWorker's progress and completion) on the UI thread.
+        private class UiContext : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                invoker.BeginInvoke(d, state);
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                invoker.Invoke(d, state);
+            }
         }
     }
 }
