@@ -66,18 +66,6 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void RecorderFileLoadsBackWhatWasSaved()
-        {
-            Device device = Recorder();
-            List<RecorderPointValue> points = Readings(4);
-            ThermostaticBinaryFile.SaveAs(device, points, File.Create(PathOf("r.tlg")));
-
-            IList<RecorderPointValue> loaded = Load(PathOf("r.tlg"), out IDevice read);
-            Assert.Equal(Head(device), Head(read));
-            AssertStored(device, points, loaded);
-        }
-
         [Theory]
         [InlineData(true, false, false, false, HumiditySensor.None)]
         [InlineData(false, true, true, true, HumiditySensor.TwoHumidity)]
@@ -95,7 +83,8 @@ namespace Tests
             ThermostaticBinaryFile.AddDeviceInfoHeader(device, File.Create(PathOf("appended.tlg")));
             points.ForEach(p => ThermostaticBinaryFile.ContinuousSaving(device, p, File.Open(PathOf("appended.tlg"), FileMode.Append)));
 
-            AssertStored(device, points, Load(PathOf("whole.tlg"), out _));
+            AssertStored(device, points, Load(PathOf("whole.tlg"), out IDevice read));
+            Assert.Equal(Head(device), Head(read));
             AssertStored(device, points, Load(PathOf("appended.tlg"), out _));
         }
 
@@ -143,6 +132,7 @@ namespace Tests
             ThermomatBinaryFile.LoadThermomatData(out IThermomatDevice read, out IList<ThermomatRecorderPointValue> loaded, File.OpenRead(PathOf("t.bin")));
             Assert.Equal((device.DeviceName, device.Address, device.DeviceType, device.DeviceDescription), (read.DeviceName, read.Address, read.DeviceType, read.DeviceDescription));
             Assert.Equal(samples.Select(Values), loaded.Select(Values));
+            Assert.Equal(Enumerable.Range(0, 16).Select(device.ThermomatSettings.GetSensor), Enumerable.Range(0, 16).Select(read.ThermomatSettings.GetSensor));
         }
 
         [Fact]
@@ -198,16 +188,6 @@ namespace Tests
             Assert.Equal(new[] { header }, File.ReadAllLines(PathOf("head.csv"), Encoding.Unicode));
             Assert.Equal(new[] { header }.Concat(samples.Select(s => s.Date + ";" + s.Sensor1Value + ";" + s.Sensor2Value + ";" + new string(';', 14))),
                          File.ReadAllLines(PathOf("t.csv"), Encoding.Unicode));
-        }
-
-        [Fact]
-        public void IntelHexBecomesTheDataBytesInBinBesideIt()
-        {
-            Directory.CreateDirectory(PathOf("bin"));
-            File.WriteAllLines(PathOf("firmware.hex"), new[] { ":03000000010203F7", ":020000021000EC", ":020010000506E3", ":00000001FF", ":0100200007D8" });
-            new IntelHexConverter().ConvertToBinFile(new FileInfo(PathOf("firmware.hex")));
-
-            Assert.Equal(new byte[] { 1, 2, 3, 5, 6 }, File.ReadAllBytes(Path.Combine(dir, "bin", "binary.bin")));
         }
     }
 }

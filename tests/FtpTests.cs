@@ -94,6 +94,7 @@ namespace Tests
 
         [Theory]
         [InlineData(new[] { Data1, Segment, Data2, End }, new byte[] { 1, 2, 3, 4, 0xAA, 0xBB })]
+        [InlineData(new[] { ":020000040000FA", Data1, Data2, ":04000005000000CD2A", End }, new byte[] { 1, 2, 3, 4, 0xAA, 0xBB })]
         [InlineData(new[] { Data1, End, Data2 }, new byte[] { 1, 2, 3, 4 })]
         [InlineData(new[] { Data1, "; not a record", Data2 }, new byte[] { 1, 2, 3, 4 })]
         [InlineData(new[] { Data1, ":00", Data2 }, new byte[] { 1, 2, 3, 4 })]

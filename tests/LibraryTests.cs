@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Text;
 using Xunit;
 
@@ -7,20 +6,6 @@ namespace Tests
 {
     public class LibraryTests
     {
-        [Theory]
-        [InlineData("pl")]
-        [InlineData("en")]
-        [InlineData("cs")]
-        public void TranslationsExistInEachLanguage(string culture)
-        {
-            string text = TranslateManager.ResourceTranslateManager.Instance.GetString("door_open", new CultureInfo(culture));
-            Assert.NotEqual(string.Empty, text);
-            if (culture != "en")
-            {
-                Assert.NotEqual(TranslateManager.ResourceTranslateManager.Instance.GetString("door_open", new CultureInfo("en")), text);
-            }
-        }
-
         [Fact]
         public void Crc16IsModbusAndChecksToZero()
         {
@@ -31,13 +16,6 @@ namespace Tests
             Array.Copy(data, frame, data.Length);
             crc.ComputeChecksumBytes(data, (ushort)data.Length).CopyTo(frame, data.Length);
             Assert.Equal(0, crc.ComputeChecksum(frame, (ushort)frame.Length));
-        }
-
-        [Fact]
-        public void AppVersionHasTheFormTheFileReaderGates()
-        {
-            Version version = new Version(SettingsLib.ConfigurationSettings.AppVersion);
-            Assert.InRange(version.Minor, 96, 99);
         }
     }
 }

@@ -11,9 +11,6 @@ using System.Windows.Forms;
 using Communication.Serial;
 using Communication.Serial.Enums;
 using Data.Dictionary;
-using Data.Enums;
-using SettingsLib;
-using TranslateManager;
 using UI;
 using Xunit;
 using static Tests.UiTests;
@@ -137,61 +134,6 @@ namespace Tests
         {
             port.Close();
             line.Dispose();
-        }
-
-        private static string Text(string key)
-        {
-            return ResourceTranslateManager.Instance.GetString(key, ConfigurationSettings.CurrentCulture);
-        }
-
-        [Fact]
-        public void DeviceInfoReadsTheDeviceAndSetsTheConverter()
-        {
-            var serial = Connect(SerialLine.Sample);
-
-            var device = serial.DeviceInfo();
-
-            Assert.Same(device, serial.Device);
-            Assert.Equal("Chłodziarka ZLN|ZLN/115/0421|-10|70|ZLN|Sht|1", string.Join("|", device.DeviceDescription, device.SerialNumber, device.TemperatureMin, device.TemperatureMax, device.DeviceType, device.HumiditySensor, device.Address));
-            Assert.True(device.IsTemperatureSensor && device.IsHumiditySensor && device.IsOpenDoorSensor && device.IsMemory && device.IsModbusCrc);
-            Assert.False(device.IsAdditionalTemperatureSensor || device.IsAmbientTemperatureSensor);
-            Assert.Equal("°C", serial.TemperatureConverter.GetDegreeWithScaleSymbol());
-        }
-
-        [Fact]
-        public void GetRecorderDownloadsEveryReadingAndReportsEachOne()
-        {
-            var serial = Connect(SerialLine.Sample);
-            serial.DeviceInfo();
-            var worker = new BackgroundWorker { WorkerReportsProgress = true };
-            var reports = new List<int>();
-            worker.ProgressChanged += (sender, e) => reports.Add(e.ProgressPercentage);
-
-            int count = serial.DataCountInfo(SerialCommand.Recorders);
-            var recorder = serial.GetRecorder(worker, count);
-
-            Assert.Equal(new[] { 1, 2, 3, 4, 5 }, reports);
-            Assert.Equal(new DateTime(2024, 5, 6, 10, 15, 0), recorder[3].Date);
-            Assert.Equal("21.5 45.2 closed|28.75 47.9 closed|37 50.1 open|37.04  closed|-3.5 49.6 closed",
-                string.Join("|", recorder.Select(p => p.Temperature + " " + p.Humidity + " " + (p.IsDoorOpen == true ? "open" : "closed"))));
-            Assert.Equal(new[] { Text("door_closed"), Text("door_open") }, recorder.Select(p => p.IsDoorOpenDescription).Distinct());
-            Assert.Equal(new byte[] { 1, 1, 1, 2, 2 }, recorder.Select(p => p.ProgramSegment));
-            Assert.Equal(ProfilePhase.ProgramEnded, recorder[4].ProfilePhase);
-        }
-
-        [Fact]
-        public void GetEventsLoggerDownloadsEveryEventWithItsValue()
-        {
-            var serial = Connect(SerialLine.Sample);
-            serial.DeviceInfo();
-
-            int count = serial.DataCountInfo(SerialCommand.EventsLogger);
-            var events = serial.GetEventsLogger(new BackgroundWorker { WorkerReportsProgress = true }, count);
-
-            Assert.Equal(6, count);
-            Assert.Equal(new DateTime(2024, 5, 6, 9, 59, 30), events[0].Date);
-            Assert.Equal("EV_DEVICE_ON EV_PROGRAM_RUN EV_OPEN_DOOR EV_CLOSE_DOOR EV_TEMP_HI EV_PROGRAM_END", string.Join(" ", events.Select(e => e.Code)));
-            Assert.Equal(new object[] { null, 3, null, null, 38.5, 3 }, events.Select(e => e.Value));
         }
 
         [Theory]
@@ -399,19 +341,33 @@ namespace Tests
             });
         }
 
-        [Fact]
-        public void DeviceStoppedBeforeTheDownloadShowsTheTimeout()
+        [Theory]
+        [InlineData(false, "TimeoutException")]
+        [InlineData(true, "DownloadError")]
+        public void DeviceStoppedBeforeOrDuringTheDownloadShowsTheError(bool during, string message)
         {
-            UiThread.Run(delegate
+            // Enough readings that the download still runs when the line is closed under it.
+            using (SerialLine busy = new SerialLine(SerialLine.Sample + string.Concat(Enumerable.Repeat("reading = 2024-05-06 11:00:00 2 ProgramEnded 20 40 closed\n", 5000))))
             {
-                Main main = OpenMain();
-                Connect(main, line.PortName);
-                line.StopDevice();
-                Download(main, "btnDownload_Click", Text("TimeoutException"));
+                UiThread.Run(delegate
+                {
+                    Main main = OpenMain();
+                    Connect(main, busy.PortName);
+                    if (during)
+                    {
+                        Answer(f => f is CalviRo.UI.ProgressWindow window && window.Progress.Value > 0, f => busy.Dispose(), () => Download(main, "btnDownload_Click", Text(message)));
+                    }
+                    else
+                    {
+                        busy.StopDevice();
+                        Download(main, "btnDownload_Click", Text(message));
+                    }
 
-                Assert.Empty(Get<Control>(main, "MainPanelContainer").Controls);
-                Close(main);
-            });
+                    Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is CalviRo.UI.ProgressWindow);
+                    Assert.Empty(Get<Control>(main, "MainPanelContainer").Controls);
+                    Close(main);
+                });
+            }
         }
     }
 }

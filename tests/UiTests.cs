@@ -347,7 +347,7 @@ namespace Tests
             // Mono posts the work of every Windows Forms context to the first thread that made one;
             // while this runs, this thread keeps its own.
             WindowsFormsSynchronizationContext.AutoInstall = false;
-            invoker.Invoke(new MethodInvoker(delegate
+            IAsyncResult run = invoker.BeginInvoke(new MethodInvoker(delegate
             {
                 try
                 {
@@ -358,6 +358,8 @@ namespace Tests
                     failure = e;
                 }
             }));
+            // A job that hangs fails here instead of holding up the whole run.
+            Assert.True(run.AsyncWaitHandle.WaitOne(TimeSpan.FromMinutes(2)), "The UI thread is still busy after two minutes");
             WindowsFormsSynchronizationContext.AutoInstall = true;
             if (failure != null)
             {

@@ -70,7 +70,8 @@ namespace Common
                     // concatenation of data.
                     case 0x02:
                         break;
-                    default:
+                    // Only data records hold firmware bytes; other record types are skipped too.
+                    case 0x00:
                         // Copies data bytes from after the type field up to but excluding the
                         // trailing checksum pair; the address field is not used for placement.
                         for (int i = 9; i < (readLine.Length - 2); i += 2)

@@ -1,3 +1,4 @@
+// Stand-in for DevComponents DotNetBar: the panels, labels, buttons, combo box, grid and progress bar the forms place.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+// Stand-in for DevComponents DotNetBar: the bars, dock sites and document containers of the main window's docking layout.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

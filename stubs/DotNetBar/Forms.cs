@@ -1,3 +1,4 @@
+// Stand-in for DevComponents DotNetBar: the form bases and the style managers the forms use.
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+// Stand-in for DevComponents DotNetBar: the button, container, combo box, tab and dock items the bars and ribbons hold.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

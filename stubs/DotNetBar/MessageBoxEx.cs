@@ -1,3 +1,4 @@
+// Stand-in for DevComponents DotNetBar: the message box the program shows and its localizable button texts.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,3 +1,4 @@
+// Stand-in for DevComponents DotNetBar: the ribbon control, its panels and bars.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,3 +1,4 @@
+// Stand-in for DevComponents DotNetBar: the element, item and colour styles the designer code sets.
 using System.Drawing;
 
 namespace DevComponents.DotNetBar

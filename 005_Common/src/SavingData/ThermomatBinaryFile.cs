@@ -26,11 +26,9 @@ namespace Common.SavingData
             writer.Write(device.Address);
             writer.Write((byte)device.DeviceType);
             writer.Write(device.DeviceDescription);
-            // One true flag is written per sensor, whatever each sensor's setting is. On load,
-            // this marks every sensor as enabled.
             for (int n = 0; n < device.ThermomatSettings.SensorsCount(); ++n)
             {
-                writer.Write(true);
+                writer.Write(device.ThermomatSettings.GetSensor(n));
             }
         }
 
