@@ -92,7 +92,9 @@ namespace Tests
         [InlineData("1.94", HumiditySensor.None, null)]
         [InlineData("1.95", HumiditySensor.Sht, null)]
         [InlineData("1.96", HumiditySensor.Sht, "SN-7")]
-        public void OlderRecorderFilesLackTheHumidityKindAndSerialNumber(string version, HumiditySensor kind, string serial)
+        [InlineData("2.0", HumiditySensor.Sht, "SN-7")]
+        [InlineData("1.100.2", HumiditySensor.Sht, "SN-7")]
+        public void RecorderFileVersionDecidesWhetherTheHumidityKindAndSerialNumberAreRead(string version, HumiditySensor kind, string serial)
         {
             using (var w = new BinaryWriter(File.Create(PathOf("old.tlg"))))
             {
@@ -173,6 +175,28 @@ namespace Tests
             TextFile.AddDeviceInfoHeader(device, File.Create(PathOf("head.txt")));
 
             Assert.Equal(new[] { "Device = Laboratory dryer", "Serial number = SN-0042", "", columns }, File.ReadAllLines(PathOf("head.txt"), Encoding.Unicode));
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ExportWithoutATemperatureSensorKeepsEachValueUnderItsColumn(bool csv)
+        {
+            ConfigurationSettings.CurrentCulture = new CultureInfo("en");
+            Device device = Recorder(temperature: false);
+            if (csv)
+            {
+                UI._AppCode.CsvHelper.SaveAs(device, Readings(2), File.Create(PathOf("export")));
+            }
+            else
+            {
+                TextFile.SaveAs(device, Readings(2), File.Create(PathOf("export")));
+            }
+
+            string[] lines = File.ReadAllLines(PathOf("export"), Encoding.Unicode);
+            char separator = csv ? ';' : '\t';
+            Assert.DoesNotContain("Temperature", lines[3]);
+            Assert.Equal(lines[3].Split(separator).Length, lines[4].Split(separator).Length);
         }
 
         [Fact]

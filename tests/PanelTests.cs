@@ -161,8 +161,10 @@ namespace Tests
         [Fact]
         public void ProgramAsReadIsSentBackUpdated()
         {
-            Assert.Equal(ProgramResponse.Success, this.admin.AddProgram(NewProgram(31, "Cure", ProgramType.SimpleWithTimePriority, 40.0)));
+            // A name longer than the frame's 10 bytes, and a reply long enough to come in two pieces.
+            Assert.Equal(ProgramResponse.Success, this.admin.AddProgram(NewProgram(31, "Utwardzanie żywicy", ProgramType.SimpleWithTimePriority, Enumerable.Repeat(40.0, 70).ToArray())));
             IProgram read = this.admin.GetProgram(31, "Cure");
+            Assert.Equal(70, read.Segments);
             read[0].SegmentTemperature = 42.5;
             Assert.Equal(ProgramResponse.EditSaveSuccess, this.admin.UpdateProgram(read));
             IProgram updated = this.admin.GetProgram(31, "Cure");

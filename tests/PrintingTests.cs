@@ -99,30 +99,34 @@ namespace Tests
         static string Text(string name, CultureInfo culture) => ResourceTranslateManager.Instance.GetString(name, culture);
 
         [Fact]
-        public void RecorderReportPrintsEachRowOnItsOwnLineBelowTheHeader()
+        public void RecorderReportPrintsEachRowOnItsOwnLineBelowTheHeaderOnAsManyPagesAsItNeeds()
         {
             var device = new Data.Device { IsOpenDoorSensor = true, IsAdditionalTemperatureSensor = true, IsHumiditySensor = true };
-            DataTable table = Table(
-                new[] { "2024-03-01 10:00", "45.5", "closed", "21.5", "22.0" },
-                new[] { "2024-03-01 10:10", "46.5", "open", "23.5", "24.0" },
-                new[] { "2024-03-01 10:20", "47.5", "closed", "25.5", "26.0" });
+            string[][] rows = Enumerable.Range(0, 100).Select(i => new[] { "2024-03-01 " + i, "45.5", i % 2 == 0 ? "closed" : "open", "21.5", "22.0" }).ToArray();
 
-            string[] lines = PrintedLines(() => new ReportHelp(device, table).PrintThermostaticCabinet());
+            string[] lines = PrintedLines(() => new ReportHelp(device, Table(rows)).PrintThermostaticCabinet());
 
+            // Mono draws on a printer page in points, not hundredths of an inch, so it cuts the rows
+            // low on a page; those it shows come in order, each once, up to the last.
+            string[] printed = lines.Where(l => l.StartsWith("2024")).ToArray();
             Assert.Equal(Text("Report", ConfigurationSettings.CurrentCulture), lines[0]);
-            Assert.Equal(new[]
-            {
-                "2024-03-01 10:00 45.5 closed 21.5 22.0",
-                "2024-03-01 10:10 46.5 open 23.5 24.0",
-                "2024-03-01 10:20 47.5 closed 25.5 26.0",
-            }, lines.SkipWhile(l => !l.StartsWith("___")).Skip(1));
+            Assert.True(lines.Count(l => l == lines[0]) > 1, "a second page with its header");
+            Assert.Equal(rows.Select(r => string.Join(" ", r)).Where(printed.Contains), printed);
+            Assert.Equal(string.Join(" ", rows[99]), printed.Last());
         }
 
-        [Fact]
-        public void SummaryReportPrintsEachParameterOnItsOwnLineInTheGivenLanguage()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void SummaryReportPrintsEachParameterOnItsOwnLineInTheGivenLanguage(bool rows)
         {
             var pl = new CultureInfo("pl");
             DataTable table = Table(new[] { "40.1", "5", "230", "21.2", "22.3", "300" }, new[] { "1", "2", "3", "4", "5", "6" });
+            string[] values = rows ? new[] { " 40.1", " 5", " 230", " 21.2", " 22.3", " 300" } : new string[6];
+            if (!rows)
+            {
+                table.Rows.Clear();
+            }
 
             string[] lines = PrintedLines(() => new ReportPrinting(table, pl));
 
@@ -131,12 +135,12 @@ namespace Tests
                 Text("MinMaxAvg", pl),
                 new string('_', 39),
                 Text("Parameter", pl) + " " + Text("Value", pl),
-                Text("Humidity", pl) + " 40.1",
-                Text("CO", pl) + " 5",
-                Text("Voltage", pl) + " 230",
-                Text("Temperature1", pl) + " 21.2",
-                Text("Temperature2", pl) + " 22.3",
-                Text("LightLevel", pl) + " 300",
+                Text("Humidity", pl) + values[0],
+                Text("CO", pl) + values[1],
+                Text("Voltage", pl) + values[2],
+                Text("Temperature1", pl) + values[3],
+                Text("Temperature2", pl) + values[4],
+                Text("LightLevel", pl) + values[5],
             }, lines);
         }
 

@@ -231,12 +231,13 @@ namespace Tests
         }
 
         // Chooses the port in the connection dialog and accepts; a failure message is answered.
-        private static void Connect(Main main, string portName, string failure = null)
+        private static void Connect(Main main, string portName, string failure = null, Action beforeAccept = null)
         {
             Answer(f => f is NewConnectionWindow, f =>
             {
                 ComboBox ports = Get<ComboBox>(f, "cbPort");
                 ports.SelectedIndex = ((List<DictionaryItem>)ports.DataSource).FindIndex(item => item.Name == portName);
+                beforeAccept?.Invoke();
                 Button accept = Find<Button>(f, Text("Accept"));
                 if (failure == null)
                 {
@@ -273,15 +274,17 @@ namespace Tests
             });
         }
 
-        [Fact]
-        public void ConnectToAPortWhereNothingAnswersShowsTheConnectionFailure()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ConnectToAPortWhereNothingAnswersOrThatHasGoneShowsTheConnectionFailure(bool gone)
         {
             using (SerialLine silent = new SerialLine(null))
             {
                 UiThread.Run(delegate
                 {
                     Main main = OpenMain();
-                    Connect(main, silent.PortName, Text("ConnectionFailure"));
+                    Connect(main, silent.PortName, Text("ConnectionFailure"), gone ? silent.Dispose : (Action)null);
 
                     Assert.Null(main.Serial);
                     Assert.Empty(Get<Control>(main, "DeviceInfoPanelContainer").Controls);

@@ -13,7 +13,7 @@ namespace Communication
         /// Progress callback; step counts uploaded files starting at 1, and message is the name of
         /// the file just sent.
         /// </summary>
-        public delegate void ReportProgress(byte step, string message);
+        public delegate void ReportProgress(int step, string message);
 
         /// <summary>
         /// Uploads a local folder tree into the ISIS folder on the device's FTP server, one level
@@ -63,7 +63,7 @@ namespace Communication
                 DirectoryInfo dirInfo = new DirectoryInfo(rootDirectory);
                 DirectoryInfo[] subDirs = dirInfo.GetDirectories();
                 FileInfo[] files = dirInfo.GetFiles();
-                byte step = 1;
+                int step = 1;
 
                 // Read once before the loop and updated locally, so each missing folder is created
                 // at most once per call.
@@ -158,9 +158,10 @@ namespace Communication
                     fileStream.Read(contentArray, 0, length);
                     fileStream.Close();
 
-                    Stream reqStream = req.GetRequestStream();
-                    reqStream.Write(contentArray, 0, length);
-                    reqStream.Close();
+                    using (Stream reqStream = req.GetRequestStream())
+                    {
+                        reqStream.Write(contentArray, 0, length);
+                    }
 
                     response = (FtpWebResponse)req.GetResponse();
 
@@ -271,9 +272,10 @@ namespace Communication
                     req.UseBinary = true;
                     req.KeepAlive = false;
 
-                    // On success neither the response nor its stream is closed here.
                     response = (FtpWebResponse)req.GetResponse();
                     responseStream = response.GetResponseStream();
+                    responseStream.Close();
+                    response.Close();
                 }
                 catch (Exception ex)
                 {

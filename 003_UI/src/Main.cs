@@ -38,6 +38,7 @@ namespace UI
         private void UploadLanguageList()
         {
             cbLanguage.Items.Clear();
+            DevComponents.DotNetBar.LocalizationKeys.LocalizeString -= LocalizationKeys_LocalizeString;
             DevComponents.DotNetBar.LocalizationKeys.LocalizeString += LocalizationKeys_LocalizeString;
             // This turns off system strings so that message box button captions are requested
             // through LocalizeString.
@@ -325,6 +326,7 @@ namespace UI
             // method until the completed handler closes the window.
             progressWindow.backgroundWorker.RunWorkerAsync();
             progressWindow.ShowDialog();
+            progressWindow.Dispose();
         }
 
         private void dataDownloadBW_DoWork(object sender, DoWorkEventArgs e)
@@ -474,6 +476,7 @@ namespace UI
 
             progressWindow.backgroundWorker.RunWorkerAsync();
             progressWindow.ShowDialog();
+            progressWindow.Dispose();
         }
 
         private void bwDownloadEvents_DoWork(object sender, DoWorkEventArgs e)

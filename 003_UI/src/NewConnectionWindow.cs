@@ -388,7 +388,17 @@ namespace UI
             port.PortName = ((DictionaryItem)cbPort.SelectedItem).Name;
             // Text sent to and read from the device is converted using this code page.
             port.Encoding = System.Text.Encoding.GetEncoding("ISO-8859-2");
-            port.Open();
+            try
+            {
+                port.Open();
+            }
+            catch (Exception ex) when (ex is System.IO.IOException || ex is UnauthorizedAccessException)
+            {
+                // A port that another program holds or that has gone gets the same message.
+                MessageBoxEx.Show(ResourceTranslateManager.Instance.GetString("ConnectionFailure", ConfigurationSettings.CurrentCulture),
+                    ConfigurationSettings.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
             
             // On success the open port stays with this SerialCommunication, which is handed to the

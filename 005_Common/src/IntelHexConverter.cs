@@ -85,6 +85,7 @@ namespace Common
 
 
             bWriter.Close();
+            reader.Close();
         }
 
     }

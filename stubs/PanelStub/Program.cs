@@ -1,7 +1,7 @@
 // Stand-in for the chamber's touch-panel controller: the TCP server NetworkCommunication logs in
 // to. Usage: mono PanelStub.exe PORT (0 picks a free port). It listens on 127.0.0.1 only, prints
 // "listening on 127.0.0.1:PORT" and serves each connection on its own thread, one request at a
-// time, from the state held in Panel.
+// time, from the state held in Panel; a reply over 1 KiB goes out in two pieces.
 namespace PanelStub
 {
     using System;
@@ -64,7 +64,15 @@ namespace PanelStub
                         pending.RemoveRange(0, used);
                         if (reply != null)
                         {
-                            stream.Write(reply, 0, reply.Length);
+                            // A reply over 1 KiB goes out in two pieces 100 ms apart, as a long
+                            // frame may cross the network.
+                            int first = reply.Length > 1024 ? 1024 : reply.Length;
+                            stream.Write(reply, 0, first);
+                            if (first < reply.Length)
+                            {
+                                Thread.Sleep(100);
+                                stream.Write(reply, first, reply.Length - first);
+                            }
                         }
                     }
                 }

@@ -188,6 +188,7 @@ namespace Communication.Network
             }
             catch (Exception)
             {
+                this.client?.Close();
                 response = LoginResponse.ErrorConnectNetwork;
             }
 
@@ -365,8 +366,14 @@ namespace Communication.Network
                     {
                         int timeout = this.stream.ReadTimeout;
                         this.stream.ReadTimeout = 1000;
-                        responseBytes = this.stream.Read(response, 0, 150);
-                        this.stream.ReadTimeout = timeout;
+                        try
+                        {
+                            responseBytes = this.stream.Read(response, 0, 150);
+                        }
+                        finally
+                        {
+                            this.stream.ReadTimeout = timeout;
+                        }
                     }
                 }
                 catch
@@ -423,7 +430,7 @@ namespace Communication.Network
                     }
                     catch (Exception)
                     {
-                        Console.WriteLine(Constants.ERROR_TIMEOUT);
+                        throw new TimeoutException(Constants.ERROR_TIMEOUT);
                     }
 
                     string str = this.utfEncoding.GetString(response).TrimEnd('\0');
@@ -557,7 +564,14 @@ namespace Communication.Network
             {
                 int timeout = this.stream.ReadTimeout;
                 this.stream.ReadTimeout = 20000;
-                this.stream.Read(response, 0, response.Length);
+                // The frame may arrive in several pieces; its first two bytes give its length.
+                int received = 0, read;
+                do
+                {
+                    read = this.stream.Read(response, received, response.Length - received);
+                    received += read;
+                }
+                while (read > 0 && (received < 2 || received < ((response[0] << 8) + response[1])));
                 this.stream.ReadTimeout = timeout;
 
                 unchecked
@@ -750,7 +764,7 @@ namespace Communication.Network
 
             byte[] name10BytesSrc = this.utfEncoding.GetBytes(program.ProgramName);
             byte[] name10BytesDest = new byte[10];
-            Array.Copy(name10BytesSrc, name10BytesDest, name10BytesSrc.Length);
+            Array.Copy(name10BytesSrc, name10BytesDest, Math.Min(name10BytesSrc.Length, name10BytesDest.Length));
             data[i++] = (byte)(programSize >> 8);
             data[i++] = (byte)(255 & programSize);
             data[i++] = (byte)(((int)program.Id) >> 8);
@@ -1820,7 +1834,7 @@ namespace Communication.Network
 
             if (settings.ProtectionTempMin != null || settings.ProtectionTempMax != null)
             {
-                str += settings.ProtectionTempMin.Value + Constants.DATA_DELIMITER + settings.ProtectionTempMax.Value + Constants.DATA_DELIMITER;
+                str += settings.ProtectionTempMin + Constants.DATA_DELIMITER + settings.ProtectionTempMax + Constants.DATA_DELIMITER;
             }
             else
             {
@@ -1830,18 +1844,20 @@ namespace Communication.Network
             if (settings.UserCorrectionT1 != null
                 || settings.UserCorrectionT2 != null
                 || settings.UserCorrectionT3 != null
+                || settings.UserCorrectionT4 != null
+                || settings.UserCorrectionT5 != null
                 || settings.UserHumidityPoint1 != null
                 || settings.UserHumidityPoint2 != null
                 || settings.UserHumidityPoint3 != null)
             {
-                str += settings.UserCorrectionT1.Value.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER
-                       + settings.UserCorrectionT2.Value.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER
-                       + settings.UserCorrectionT3.Value.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER
-                       + settings.UserCorrectionT4.Value.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER
-                       + settings.UserCorrectionT5.Value.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER
-                       + settings.UserHumidityPoint1.Value.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER
-                       + settings.UserHumidityPoint2.Value.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER
-                       + settings.UserHumidityPoint3.Value.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER;
+                str += settings.UserCorrectionT1?.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER
+                       + settings.UserCorrectionT2?.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER
+                       + settings.UserCorrectionT3?.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER
+                       + settings.UserCorrectionT4?.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER
+                       + settings.UserCorrectionT5?.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER
+                       + settings.UserHumidityPoint1?.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER
+                       + settings.UserHumidityPoint2?.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER
+                       + settings.UserHumidityPoint3?.ToString(CultureInfo.InvariantCulture) + Constants.DATA_DELIMITER;
             }
             else
             {

@@ -37,8 +37,8 @@ namespace UI._AppCode
                     // Date.ToString() follows the current thread culture, so the same recording
                     // can give different date text on different machines.
                     row = pointValue.Date.ToString() + ";" + pointValue.ProgramName;
-                    // Unlike the header, which always has a temperature column, this field is
-                    // written only when the device reports a temperature sensor.
+                    // As in the header, this field is written only when the device reports a
+                    // temperature sensor.
                     if (device.IsTemperatureSensor)
                     {
                         if (pointValue.Temperature != null)
@@ -145,8 +145,11 @@ namespace UI._AppCode
 
             row = ResourceTranslateManager.Instance.GetString("DateTime", ConfigurationSettings.CurrentCulture);
             row = row + ";" + ResourceTranslateManager.Instance.GetString("Program", ConfigurationSettings.CurrentCulture);
-            row = row + ";" + ResourceTranslateManager.Instance.GetString("Temperature", ConfigurationSettings.CurrentCulture) + "["
-                + scaleConverter.GetDegreeWithScaleSymbol() + "]";
+            if (device.IsTemperatureSensor)
+            {
+                row = row + ";" + ResourceTranslateManager.Instance.GetString("Temperature", ConfigurationSettings.CurrentCulture) + "["
+                    + scaleConverter.GetDegreeWithScaleSymbol() + "]";
+            }
             if (device.IsHumiditySensor)
             {
                 row = row + ";" + ResourceTranslateManager.Instance.GetString("Humidity", ConfigurationSettings.CurrentCulture) + "[%]";

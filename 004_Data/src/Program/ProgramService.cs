@@ -89,7 +89,7 @@ namespace Data.Program
                 _segments = value;
                 // A negative value throws here from the array allocation, after _segments and
                 // _segments_before_edit have already been changed.
-                ISegment[] newSegments = new Segment[_segments];
+                ISegment[] newSegments = new ISegment[_segments];
                 // On the first assignment _segments is 0, so nothing is copied and the null
                 // _segment array is never touched.
                 for (var i = 0; i < beginCopy; i++)

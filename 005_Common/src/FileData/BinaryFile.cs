@@ -30,11 +30,10 @@ namespace Common.FileData
         {
             appVersion = binReader.ReadString();
 
-            // Takes the four characters after the last space, e.g. "Ver 1.2.3" gives "1.2." minus
-            // nothing past length; shorter tails throw from Substring.
+            // Takes the text after the last space, e.g. "Ver 1.96" gives "1.96".
             if (!string.IsNullOrEmpty(appVersion) && appVersion.LastIndexOf(@" ") != -1)
             {
-                appVersion = appVersion.Substring(appVersion.LastIndexOf(@" ") + 1, 4);
+                appVersion = appVersion.Substring(appVersion.LastIndexOf(@" ") + 1);
                 FileVersion = new Version(appVersion);
             }
             // The timestamp is read even when no version string was found, keeping the stream

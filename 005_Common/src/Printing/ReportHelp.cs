@@ -13,6 +13,8 @@ namespace Common.Printing
 
         IDevice device;
         DataTable dt;
+        // Rows already printed on earlier pages of the current print.
+        int printedRows;
 
         public ReportHelp(Data.View.IDevice device, DataTable dt)
         {
@@ -35,15 +37,19 @@ namespace Common.Printing
 
             if (printDlg.ShowDialog() == DialogResult.OK)
             {
+                printedRows = 0;
                 printDocument.Print();
             }
 
+            pdlg.Dispose();
+            printDlg.Dispose();
+            printDocument.Dispose();
         }
 
         /// <summary>
         /// Column order follows the device flags: time, then humidity, door state, second
         /// temperature and first temperature; row cells are consumed with the same flags in the
-        /// same order.
+        /// same order. Each page repeats the header; rows that do not fit go on the next page.
         /// </summary>
         private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
         {
@@ -68,10 +74,10 @@ namespace Common.Printing
 
             if (device.IsHumiditySensor)
             {
-                text = text + "      " + ResourceTranslateManager.Instance.GetString("Temperature1", ConfigurationSettings.CurrentCulture) + "\n";
+                text = text + "      " + ResourceTranslateManager.Instance.GetString("Temperature1", ConfigurationSettings.CurrentCulture);
             }
 
-            text += "_______________________________________________\n";
+            text += "\n_______________________________________________\n";
 
 
             g.DrawString(text, drawFont, Brushes.Black, 10, 10);
@@ -80,6 +86,17 @@ namespace Common.Printing
 
             foreach (DataRow row in dt.Rows)
             {
+                if (dt.Rows.IndexOf(row) < printedRows)
+                {
+                    continue;
+                }
+
+                if (y + drawFont.GetHeight(g) > e.MarginBounds.Bottom)
+                {
+                    e.HasMorePages = true;
+                    break;
+                }
+
                 int index = 0;
                 // index advances only when a cell is printed, so a null cell makes the next column
                 // reread it.
@@ -113,6 +130,7 @@ namespace Common.Printing
 
                 g.DrawString(str, drawFont, Brushes.Black, 10, y);
                 y += drawFont.GetHeight(g);
+                printedRows++;
             }
             drawFont.Dispose();
         }

@@ -41,17 +41,21 @@ namespace Common.Printing
                 printDocument.Print();
             }
 
+            pdlg.Dispose();
+            printDlg.Dispose();
+            printDocument.Dispose();
         }
 
         /// <summary>
         /// Only the first row is used; its first six cells must be humidity, CO, voltage,
-        /// temperature 1, temperature 2 and light level, in that order.
+        /// temperature 1, temperature 2 and light level, in that order. A table without rows
+        /// prints the names with empty values.
         /// </summary>
         private void Sending(object sender, PrintPageEventArgs e)
         {
             Graphics g = e.Graphics;
             Font drawFont = new Font("Courier New", 10);
-            object[] rg = reportDT.Rows[0].ItemArray;
+            object[] rg = (reportDT.Rows.Count > 0 ? reportDT.Rows[0] : reportDT.NewRow()).ItemArray;
 
 
             float line = drawFont.GetHeight(g);

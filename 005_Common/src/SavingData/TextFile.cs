@@ -248,10 +248,13 @@ namespace Common.SavingData
 
             string strColumnNames = ResourceTranslateManager.Instance.GetString("Date", SettingsLib.ConfigurationSettings.CurrentCulture);
             strColumnNames += "\t" + ResourceTranslateManager.Instance.GetString("ProgramName", SettingsLib.ConfigurationSettings.CurrentCulture);
-            // The temperature column is always in the header, and its unit symbol comes from the
-            // device configuration.
+            // The temperature column is there when the rows have it, and its unit symbol comes
+            // from the device configuration.
             string temperatureTextColumn = strColumnNames + "\t" + ResourceTranslateManager.Instance.GetString("Temperature", SettingsLib.ConfigurationSettings.CurrentCulture) + "[" + tempConverter.GetDegreeWithScaleSymbol() + "]";
-            strColumnNames = temperatureTextColumn;
+            if (device.IsTemperatureSensor)
+            {
+                strColumnNames = temperatureTextColumn;
+            }
 
             if (device.IsHumiditySensor)
             {

@@ -721,18 +721,17 @@ namespace Common.SavingData
             device.TemperatureScale = (TemperatureScale)binaryReader.ReadByte();
 
             // odczytywanie czy odczytywanie rodzaj czujników wilgotności
-            if (binaryFile.FileVersion != null && (binaryFile.FileVersion.Major >= 1 && binaryFile.FileVersion.Minor > 94))
+            if (binaryFile.FileVersion != null && binaryFile.FileVersion >= new Version(1, 95))
             {
-                // The humidity sensor type is only present when the minor version is above 94.
+                // The humidity sensor type is only present from version 1.95 on.
                 // Older files leave the default value, so no extra humidity channels are read.
                 device.HumiditySensor = (HumiditySensor)binaryReader.ReadByte();
             }
             
             // odczytywanie numeru seryjnego
-            if (binaryFile.FileVersion != null && (binaryFile.FileVersion.Major >= 1 && binaryFile.FileVersion.Minor > 95))
+            if (binaryFile.FileVersion != null && binaryFile.FileVersion >= new Version(1, 96))
             {
-                // The serial number is only present when the minor version is above 95. Because
-                // only Minor is compared, a version such as 2.0 also skips both fields.
+                // The serial number is only present from version 1.96 on.
                 device.SerialNumber = binaryReader.ReadString();
             }
             

@@ -343,6 +343,8 @@ namespace CalviRo.UI
                 str2 = ResourceTranslateManager.Instance.GetString("SavingRecorderError", ConfigurationSettings.CurrentCulture);
                 DevComponents.DotNetBar.MessageBoxEx.Show(str2, str, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);                
             }
+
+            dialog.Dispose();
         }
 
         /// <summary>
@@ -370,6 +372,8 @@ namespace CalviRo.UI
                 str2 = ResourceTranslateManager.Instance.GetString("SavingRecorderError", ConfigurationSettings.CurrentCulture);
                 DevComponents.DotNetBar.MessageBoxEx.Show(str2, str, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             }
+
+            dialog.Dispose();
         }
 
         /// <summary>
