@@ -1,4 +1,5 @@
 using System.Data;
+using System.Linq;
 using Data.View;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -84,13 +85,8 @@ namespace Common.Printing
             float y = 10 + g.MeasureString(text, drawFont).Height;
 
 
-            foreach (DataRow row in dt.Rows)
+            foreach (DataRow row in dt.Rows.Cast<DataRow>().Skip(printedRows))
             {
-                if (dt.Rows.IndexOf(row) < printedRows)
-                {
-                    continue;
-                }
-
                 if (y + drawFont.GetHeight(g) > e.MarginBounds.Bottom)
                 {
                     e.HasMorePages = true;
