@@ -6,9 +6,9 @@
 set -e
 state=$(realpath "${SERIAL_DEVICE:-$(dirname "$0")/stubs/SerialDevice/sample-device.txt}")
 cd "$(dirname "$0")"
-exe=002_AppStarter/bin/Debug/net48/AppStarter.exe
+exe=AppStarter/bin/Debug/net48/AppStarter.exe
 device=stubs/SerialDevice/bin/Debug/net48/SerialDevice.exe
-dotnet build 002_AppStarter/AppStarter.csproj -nologo -v q
+dotnet build AppStarter/AppStarter.csproj -nologo -v q
 dotnet build stubs/SerialDevice/SerialDevice.csproj -nologo -v q
 mkdir -p stubs/PtyShim/bin
 gcc -shared -fPIC -o stubs/PtyShim/bin/libptyshim.so stubs/PtyShim/ptyshim.c -ldl
