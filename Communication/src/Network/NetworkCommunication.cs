@@ -1096,9 +1096,7 @@ namespace Communication.Network
                 string str = this.utfEncoding.GetString(response).TrimEnd('\0');
 
                 string[] dataArray = str.Split(';');
-                int counter = Convert.ToInt32(dataArray[0]);
-
-                return counter;
+                return Convert.ToInt32(dataArray[0]);
             }
             catch (Exception ex)
             {
@@ -1122,8 +1120,7 @@ namespace Communication.Network
         {
             try
             {
-                int counter = this.GetEventsState(Constants.EVENTS_GET_COUNT);
-                return counter;
+                return this.GetEventsState(Constants.EVENTS_GET_COUNT);
             }
             catch (Exception ex)
             {
@@ -1135,8 +1132,7 @@ namespace Communication.Network
         {
             try
             {
-                IList<TopEventData> events = this.GetEvents(worker, progressStart, Constants.EVENTS_GET_COUNT);
-                return events;
+                return this.GetEvents(worker, progressStart, Constants.EVENTS_GET_COUNT);
             }
             catch (Exception ex)
             {
@@ -1184,9 +1180,7 @@ namespace Communication.Network
                 string str = this.utfEncoding.GetString(response).TrimEnd('\0');
 
                 string[] dataArray = str.Split(';');
-                int counter = Convert.ToInt32(dataArray[0]) - Convert.ToInt32(dataArray[1]);
-
-                return counter;
+                return Convert.ToInt32(dataArray[0]) - Convert.ToInt32(dataArray[1]);
             }
             catch (Exception ex)
             {
@@ -1206,9 +1200,7 @@ namespace Communication.Network
                 string str = this.utfEncoding.GetString(response).TrimEnd('\0');
 
                 string[] dataArray = str.Split(';');
-                int counter = Convert.ToInt32(dataArray[1]);
-
-                return counter;
+                return Convert.ToInt32(dataArray[1]);
             }
             catch (Exception ex)
             {
@@ -1329,9 +1321,7 @@ namespace Communication.Network
             string str = this.utfEncoding.GetString(respond).TrimEnd('\0');
             string[] dataArray = str.Split(';');
 
-            int userCountState = Convert.ToInt32(dataArray[1]) - Convert.ToInt32(dataArray[0]);
-
-            return userCountState;
+            return Convert.ToInt32(dataArray[1]) - Convert.ToInt32(dataArray[0]);
         }
 
         public IUser GetUser(int id, string userName)
@@ -1494,8 +1484,7 @@ namespace Communication.Network
                 this.stream.Read(response, 0, 200);
                 string str = this.utfEncoding.GetString(response).TrimEnd('\0');
 
-                var value = Convert.ToInt32(str);
-                return value;
+                return Convert.ToInt32(str);
             }
             catch (Exception ex)
             {
@@ -2023,8 +2012,7 @@ namespace Communication.Network
                 var response = new byte[150];
                 this.stream.Read(response, 0, 150);
                 string str = this.utfEncoding.GetString(response).TrimEnd('\0');
-                string[] obj = str.Split(';');
-                return obj;
+                return str.Split(';');
             }
             catch (Exception ex)
             {
