@@ -793,9 +793,9 @@ namespace Communication.Network
             data[i++] = (byte)(255 & program.ProtectionOverTemp);
             data[i++] = (byte)program.StartProgramType;
 
-            string[] hours = program.StartDelay.Split(':');
-            data[i++] = Convert.ToByte(hours[0]);
-            data[i++] = Convert.ToByte(hours[1]);
+            string[] startDelay = program.StartDelay.Split(':');
+            data[i++] = Convert.ToByte(startDelay[0]);
+            data[i++] = Convert.ToByte(startDelay[1]);
 
             unchecked
             {
@@ -820,9 +820,9 @@ namespace Communication.Network
 
                 for (short j = 0; j < program.Segments; j++)
                 {
-                    int tempS = Convert.ToInt32(program[j].SegmentTemperature * 10);
-                    data[i++] = (byte)(tempS >> 8);
-                    data[i++] = (byte)(255 & tempS);
+                    int segmentTemperature = Convert.ToInt32(program[j].SegmentTemperature * 10);
+                    data[i++] = (byte)(segmentTemperature >> 8);
+                    data[i++] = (byte)(255 & segmentTemperature);
 
                     string[] time = program[j].SegmentTime.Split(':');
                     short segmentTime = Convert.ToInt16(time[0]);
@@ -1315,10 +1315,10 @@ namespace Communication.Network
             byte[] data = this.utfEncoding.GetBytes(Constants.USERS_COUNT);
             this.stream.Write(data, 0, data.Length);
 
-            var respond = new byte[200];
-            this.stream.Read(respond, 0, 200);
+            var response = new byte[200];
+            this.stream.Read(response, 0, 200);
 
-            string str = this.utfEncoding.GetString(respond).TrimEnd('\0');
+            string str = this.utfEncoding.GetString(response).TrimEnd('\0');
             string[] dataArray = str.Split(';');
 
             return Convert.ToInt32(dataArray[1]) - Convert.ToInt32(dataArray[0]);
