@@ -67,7 +67,7 @@ namespace Communication
 
                 // Read once before the loop and updated locally, so each missing folder is created
                 // at most once per call.
-                IList<string> headers = GetAllDirectories();
+                IList<string> serverDirectories = GetAllDirectories();
 
                 //saljemo sve podfoldere, a u svakom se nalaze stranice ISIS servera
                 foreach (DirectoryInfo subDir in subDirs)
@@ -77,10 +77,10 @@ namespace Communication
                         Uri filenameUri = new Uri("ftp://" + hostname + "/ISIS/" + subDir.Name + "/" + file.Name);
 
                         //ako na SD kartici ne postoji trazeni folder, bice kreiran
-                        if (!headers.Contains(subDir.Name.ToUpper()))
+                        if (!serverDirectories.Contains(subDir.Name.ToUpper()))
                         {
                             CreateDirectory(subDir.Name);
-                            headers.Add(subDir.Name.ToUpper());
+                            serverDirectories.Add(subDir.Name.ToUpper());
                         }
 
                         UploadFile(filenameUri, file);
