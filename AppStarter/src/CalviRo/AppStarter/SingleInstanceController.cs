@@ -18,15 +18,15 @@ namespace CalviRo.AppStarter
 			global::UI.Splash splash = new global::UI.Splash();
 
 			// show 1st splash
-			global::UI.Splash tmpSplash = new global::UI.Splash();
-			tmpSplash.Show();
+			global::UI.Splash firstSplash = new global::UI.Splash();
+			firstSplash.Show();
 
 			// show real splash
 			splash.ShowInTaskbar = false;
 			splash.Show();
 
 			// close 1st splash
-			tmpSplash.Close();
+			firstSplash.Close();
 
 			// create main form
 			var mainForm = new global::UI.Main();
