@@ -41,10 +41,10 @@ namespace AppStarter
             {
 	            logger.FatalException("Main Exception", ex);
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-				logger.FatalException("Main Exception", ex2);
-                MessageBoxEx.Show("Please contact the developers with the following information:\n\n" + ex2.Message + ex2.StackTrace, "Exceprion", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				logger.FatalException("Main Exception", ex);
+                MessageBoxEx.Show("Please contact the developers with the following information:\n\n" + ex.Message + ex.StackTrace, "Exceprion", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 		}
 
