@@ -165,13 +165,13 @@ namespace UI.Controls
                 {
                     // FileMode.Create replaces an existing file. With OverwritePrompt off, the
                     // user is not asked first.
-                    FileStream fileStreamfileStream = File.Open(saveFileDialog.FileName, FileMode.Create);
+                    FileStream fileStream = File.Open(saveFileDialog.FileName, FileMode.Create);
 
                     // This is null when no DataSource is set or it is not an
                     // IList<RecorderPointValue>.
                     IList<RecorderPointValue> recorderPointValues = dgvRecorder.DataSource as IList<RecorderPointValue>;
 
-                    Common.SavingData.TextFile.SaveAs(device, recorderPointValues, fileStreamfileStream);
+                    Common.SavingData.TextFile.SaveAs(device, recorderPointValues, fileStream);
 
                     caption = ResourceTranslateManager.Instance.GetString("Information", ConfigurationSettings.CurrentCulture);
                     message = ResourceTranslateManager.Instance.GetString("SavingRecorderCompleted", ConfigurationSettings.CurrentCulture);
@@ -206,11 +206,11 @@ namespace UI.Controls
                 {
                     // Any existing file at this path is replaced without asking, as in the text
                     // export.
-                    FileStream fileStreamfileStream = File.Open(saveFileDialog.FileName, FileMode.Create);
+                    FileStream fileStream = File.Open(saveFileDialog.FileName, FileMode.Create);
 
                     IList<RecorderPointValue> recorderPointValues = dgvRecorder.DataSource as IList<RecorderPointValue>;
 
-                    UI._AppCode.CsvHelper.SaveAs(device, recorderPointValues, fileStreamfileStream);
+                    UI._AppCode.CsvHelper.SaveAs(device, recorderPointValues, fileStream);
 
                     caption = ResourceTranslateManager.Instance.GetString("Information", ConfigurationSettings.CurrentCulture);
                     message = ResourceTranslateManager.Instance.GetString("SavingRecorderCompleted", ConfigurationSettings.CurrentCulture);
