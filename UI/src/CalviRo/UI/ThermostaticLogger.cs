@@ -309,9 +309,9 @@ namespace CalviRo.UI
         /// </summary>
         public void SaveAs()
         {
-            string str = ResourceTranslateManager.Instance.GetString("SaveClick", ConfigurationSettings.CurrentCulture);
+            string message = ResourceTranslateManager.Instance.GetString("SaveClick", ConfigurationSettings.CurrentCulture);
             string title = ResourceTranslateManager.Instance.GetString("Information", ConfigurationSettings.CurrentCulture);
-            DevComponents.DotNetBar.MessageBoxEx.Show(str, title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            DevComponents.DotNetBar.MessageBoxEx.Show(message, title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
         /// <summary>
@@ -319,7 +319,7 @@ namespace CalviRo.UI
         /// </summary>
         public void SaveAsTxtFile()
         {
-            string str, str2;
+            string caption, message;
             SaveFileDialog dialog = new SaveFileDialog();
             dialog.FileName = "";
             dialog.OverwritePrompt = false;
@@ -339,9 +339,9 @@ namespace CalviRo.UI
             }
             catch
             {
-                str = ResourceTranslateManager.Instance.GetString("Error", ConfigurationSettings.CurrentCulture);
-                str2 = ResourceTranslateManager.Instance.GetString("SavingRecorderError", ConfigurationSettings.CurrentCulture);
-                DevComponents.DotNetBar.MessageBoxEx.Show(str2, str, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);                
+                caption = ResourceTranslateManager.Instance.GetString("Error", ConfigurationSettings.CurrentCulture);
+                message = ResourceTranslateManager.Instance.GetString("SavingRecorderError", ConfigurationSettings.CurrentCulture);
+                DevComponents.DotNetBar.MessageBoxEx.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);                
             }
 
             dialog.Dispose();
@@ -352,7 +352,7 @@ namespace CalviRo.UI
         /// </summary>
         public void SaveAsCsvFile()
         {
-            string str, str2;
+            string caption, message;
             SaveFileDialog dialog = new SaveFileDialog();
             dialog.FileName = "";
             dialog.OverwritePrompt = false;
@@ -368,9 +368,9 @@ namespace CalviRo.UI
             }
             catch
             {
-                str = ResourceTranslateManager.Instance.GetString("Error", ConfigurationSettings.CurrentCulture);
-                str2 = ResourceTranslateManager.Instance.GetString("SavingRecorderError", ConfigurationSettings.CurrentCulture);
-                DevComponents.DotNetBar.MessageBoxEx.Show(str2, str, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                caption = ResourceTranslateManager.Instance.GetString("Error", ConfigurationSettings.CurrentCulture);
+                message = ResourceTranslateManager.Instance.GetString("SavingRecorderError", ConfigurationSettings.CurrentCulture);
+                DevComponents.DotNetBar.MessageBoxEx.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             }
 
             dialog.Dispose();
