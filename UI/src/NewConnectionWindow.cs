@@ -403,8 +403,8 @@ namespace UI
             
             // On success the open port stays with this SerialCommunication, which is handed to the
             // owner.
-            SerialCommunication tmp = new SerialCommunication(port);
-            Data.View.IDevice device = tmp.DeviceInfo();
+            SerialCommunication serialCommunication = new SerialCommunication(port);
+            Data.View.IDevice device = serialCommunication.DeviceInfo();
 
             if (device == null)
             {
@@ -415,7 +415,7 @@ namespace UI
                 return;
             }
 
-            ((Main)base.Owner).Serial = tmp;
+            ((Main)base.Owner).Serial = serialCommunication;
             ((Main)base.Owner).ShowDeviceInfo();
             base.Close();
         }
