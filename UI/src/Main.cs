@@ -361,8 +361,7 @@ namespace UI
                         return;
                     }
                     System.ComponentModel.BackgroundWorker worker = sender as System.ComponentModel.BackgroundWorker;
-                    var result = Serial.GetRecorder(worker, recorderCount);
-                    e.Result = result;
+                    e.Result = Serial.GetRecorder(worker, recorderCount);
                 }
                 else
                 {
@@ -506,8 +505,7 @@ namespace UI
                         return;
                     }
                     System.ComponentModel.BackgroundWorker worker = sender as System.ComponentModel.BackgroundWorker;
-                    var result = Serial.GetEventsLogger(worker, eventsCount);
-                    e.Result = result;
+                    e.Result = Serial.GetEventsLogger(worker, eventsCount);
                 }
                 else
                 {
