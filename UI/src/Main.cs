@@ -384,7 +384,7 @@ namespace UI
             // ProgressPercentage carries a count of items, not a percent; it is scaled against
             // Maximum, which DoWork sets to the item count. For example, Value 50 with Maximum 200
             // gives 25 %.
-            int percentage = (int)((double)progressWindow.Progress.Value / (double)progressWindow.Progress.Maximum * 100);
+            int percentage = (int)((double)progressWindow.Progress.Value / progressWindow.Progress.Maximum * 100);
             progressWindow.Progress.Text = percentage + " %";
             if (progressWindow.backgroundWorker.CancellationPending)
             {
@@ -523,7 +523,7 @@ namespace UI
         private void bwDownloadEvents_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
         {
             progressWindow.Progress.Value = e.ProgressPercentage;
-            int percentage = (int)((double)progressWindow.Progress.Value / (double)progressWindow.Progress.Maximum * 100);
+            int percentage = (int)((double)progressWindow.Progress.Value / progressWindow.Progress.Maximum * 100);
             progressWindow.Progress.Text = percentage + " %";
             if (progressWindow.backgroundWorker.CancellationPending)
             {
