@@ -110,11 +110,11 @@ namespace UI
             }
             else if (e.Key == DevComponents.DotNetBar.LocalizationKeys.MdiSystemItemMenuMaximize)
             {
-                e.LocalizedValue = ResourceTranslateManager.Instance.GetString("Maximize", ConfigurationSettings.CurrentCulture); ;
+                e.LocalizedValue = ResourceTranslateManager.Instance.GetString("Maximize", ConfigurationSettings.CurrentCulture);
             }
             else if (e.Key == DevComponents.DotNetBar.LocalizationKeys.MonthCalendarTodayButtonText)
             {
-                e.LocalizedValue = ResourceTranslateManager.Instance.GetString("Today", ConfigurationSettings.CurrentCulture); ;
+                e.LocalizedValue = ResourceTranslateManager.Instance.GetString("Today", ConfigurationSettings.CurrentCulture);
             }
             else if (e.Key == DevComponents.DotNetBar.LocalizationKeys.MonthCalendarClearButtonText)
             {
