@@ -207,7 +207,7 @@ namespace UI
             this.Refresh();
             // The handler is attached only after the initial selection. Setting SelectedIndex
             // during startup therefore does not save the setting or rebuild the list.
-            cbLanguage.SelectedIndexChanged += cbLanguage_Click;
+            cbLanguage.SelectedIndexChanged += cbLanguage_SelectedIndexChanged;
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace UI
 
         #region CONTROL EVENTS
 
-        private void cbLanguage_Click(object sender, EventArgs e)
+        private void cbLanguage_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The index follows the item order built in UploadLanguageList: Polish 0, English 1,
             // Czech 2. It stays 0 when the tag matches none of the three cases.
@@ -265,11 +265,11 @@ namespace UI
             // The handler is detached while the list is rebuilt and reselected. Otherwise setting
             // SelectedIndex would raise SelectedIndexChanged and run this method again, saving the
             // setting and rebuilding the list once more.
-            cbLanguage.SelectedIndexChanged -= cbLanguage_Click;
+            cbLanguage.SelectedIndexChanged -= cbLanguage_SelectedIndexChanged;
             // The list is rebuilt so that the item captions appear in the newly chosen culture.
             UploadLanguageList(); 
             cbLanguage.SelectedIndex = index;
-            cbLanguage.SelectedIndexChanged += cbLanguage_Click;
+            cbLanguage.SelectedIndexChanged += cbLanguage_SelectedIndexChanged;
 
             this.Refresh();
         }
