@@ -35,7 +35,7 @@ namespace UI
 
         #region LANGUAGE
 
-        private void UploadLanguageList()
+        private void FillLanguageList()
         {
             cbLanguage.Items.Clear();
             DevComponents.DotNetBar.LocalizationKeys.LocalizeString -= LocalizationKeys_LocalizeString;
@@ -180,7 +180,7 @@ namespace UI
                 case "Polish":
                     {
                         ConfigurationSettings.CurrentCulture = CultureInfo.CreateSpecificCulture("pl");
-                        UploadLanguageList();
+                        FillLanguageList();
                         cbLanguage.SelectedIndex = 0;
                         UpdateLanguage();
                     }
@@ -188,7 +188,7 @@ namespace UI
                 case "English":
                     {
                         ConfigurationSettings.CurrentCulture = CultureInfo.CreateSpecificCulture("en");
-                        UploadLanguageList();
+                        FillLanguageList();
                         cbLanguage.SelectedIndex = 1;
                         UpdateLanguage();
                     }
@@ -196,7 +196,7 @@ namespace UI
                 case "Czech":
                     {
                         ConfigurationSettings.CurrentCulture = CultureInfo.CreateSpecificCulture("cs");
-                        UploadLanguageList();
+                        FillLanguageList();
                         cbLanguage.SelectedIndex = 2;
                         UpdateLanguage();
                     }
@@ -225,7 +225,7 @@ namespace UI
 
         private void cbLanguage_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The index follows the item order built in UploadLanguageList: Polish 0, English 1,
+            // The index follows the item order built in FillLanguageList: Polish 0, English 1,
             // Czech 2. It stays 0 when the tag matches none of the three cases.
             int index = 0;
             // The sender is the language combo itself. Its selected item's Tag holds the same key
@@ -267,7 +267,7 @@ namespace UI
             // setting and rebuilding the list once more.
             cbLanguage.SelectedIndexChanged -= cbLanguage_SelectedIndexChanged;
             // The list is rebuilt so that the item captions appear in the newly chosen culture.
-            UploadLanguageList(); 
+            FillLanguageList(); 
             cbLanguage.SelectedIndex = index;
             cbLanguage.SelectedIndexChanged += cbLanguage_SelectedIndexChanged;
 
