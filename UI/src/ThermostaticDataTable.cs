@@ -87,14 +87,14 @@ namespace UI
             {
                 DataGridViewCellStyle dgvAdditionalHeaderStyle = new DataGridViewCellStyle();
                 dgvAdditionalHeaderStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-                DataGridViewTextBoxColumn addColumn = new DataGridViewTextBoxColumn();
-                addColumn.HeaderText = ResourceTranslateManager.Instance.GetString("Additional", Settings.ConfigurationSettings.CurrentCulture)
+                DataGridViewTextBoxColumn additionalColumn = new DataGridViewTextBoxColumn();
+                additionalColumn.HeaderText = ResourceTranslateManager.Instance.GetString("Additional", Settings.ConfigurationSettings.CurrentCulture)
                     + " [" + temperatureConverter.GetDegreeWithScaleSymbol() + "]";
-                addColumn.DataPropertyName = addColumn.Name = "Additional";
-                addColumn.DefaultCellStyle = dgvAdditionalHeaderStyle;
-                addColumn.Width = 110;
-                addColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
-                dgvRecorder.Columns.Add(addColumn);
+                additionalColumn.DataPropertyName = additionalColumn.Name = "Additional";
+                additionalColumn.DefaultCellStyle = dgvAdditionalHeaderStyle;
+                additionalColumn.Width = 110;
+                additionalColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+                dgvRecorder.Columns.Add(additionalColumn);
             }
 
             // No ambient temperature column is created here, although the text export writes that
