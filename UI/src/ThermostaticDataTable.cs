@@ -39,16 +39,16 @@ namespace UI
             // This overrides the designer's WrapMode setting, so long header or cell text wraps
             // instead of being cut off.
             dgvRecorder.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
-            DataGridViewCellStyle dgv1HeaderStyle = new DataGridViewCellStyle();
+            DataGridViewCellStyle dgvDateHeaderStyle = new DataGridViewCellStyle();
             // Fixed ISO-like date format in the grid, independent of culture; a null date is shown
             // as "-".
-            dgv1HeaderStyle.Format = "yyyy-MM-dd HH:mm:ss";
-            dgv1HeaderStyle.NullValue = "-";
-            dgv1HeaderStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            dgvDateHeaderStyle.Format = "yyyy-MM-dd HH:mm:ss";
+            dgvDateHeaderStyle.NullValue = "-";
+            dgvDateHeaderStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             DataGridViewTextBoxColumn dateTimeColumn = new DataGridViewTextBoxColumn();
             dateTimeColumn.HeaderText = ResourceTranslateManager.Instance.GetString("Date", Settings.ConfigurationSettings.CurrentCulture);
             dateTimeColumn.DataPropertyName = "Date";
-            dateTimeColumn.DefaultCellStyle = dgv1HeaderStyle;
+            dateTimeColumn.DefaultCellStyle = dgvDateHeaderStyle;
             dateTimeColumn.Name = "dateTimeColumn";
             dateTimeColumn.Width = 150;
             dateTimeColumn.ValueType = typeof(DateTime);
