@@ -43,7 +43,7 @@ namespace UI.Controls
             DataGridViewCellStyle cellStyleAdditional;
             DataGridViewCellStyle cellStyleOpenDoore;
             
-            DataGridViewTextBoxColumn dataColumn;
+            DataGridViewTextBoxColumn dateColumn;
             DataGridViewTextBoxColumn temperatureColumn;
             DataGridViewTextBoxColumn humidityColumn;
             DataGridViewTextBoxColumn additionalColumn;
@@ -56,19 +56,19 @@ namespace UI.Controls
             cellStyleDate.Format = "yyyy-MM-dd HH:mm:ss";
             cellStyleDate.NullValue = "-";
             cellStyleDate.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            // dataColumn
-            dataColumn = new DataGridViewTextBoxColumn();
+            // dateColumn
+            dateColumn = new DataGridViewTextBoxColumn();
             // Headers are translated once, with the culture current at construction. A later
             // culture change does not relabel them.
-            dataColumn.HeaderText = ResourceTranslateManager.Instance.GetString("Date", ConfigurationSettings.CurrentCulture);
+            dateColumn.HeaderText = ResourceTranslateManager.Instance.GetString("Date", ConfigurationSettings.CurrentCulture);
             // DataPropertyName has to match the bound item's property name exactly, or the column
             // stays empty.
-            dataColumn.DataPropertyName = "Date";
-            dataColumn.DefaultCellStyle = cellStyleDate;
-            dataColumn.Name = "dateTimeColumn";
-            dataColumn.Width = 150;
-            dataColumn.ValueType = typeof(System.DateTime);
-            dgvRecorder.Columns.Add(dataColumn);
+            dateColumn.DataPropertyName = "Date";
+            dateColumn.DefaultCellStyle = cellStyleDate;
+            dateColumn.Name = "dateTimeColumn";
+            dateColumn.Width = 150;
+            dateColumn.ValueType = typeof(System.DateTime);
+            dgvRecorder.Columns.Add(dateColumn);
 
             // temperatureColumn
             cellStyleTemperature = new DataGridViewCellStyle();
