@@ -174,7 +174,7 @@ namespace UI._AppCode
         /// Event export is tab-separated with four columns: date, code, translated description and
         /// value.
         /// </summary>
-        internal static void SaveAs(IDevice device, IList<DeviceEventModel> recorder, FileStream stream)
+        internal static void SaveAs(IDevice device, IList<DeviceEventModel> deviceEvents, FileStream stream)
         {
             using (StreamWriter txtWriter = new StreamWriter(stream, Encoding.Unicode))
             {
@@ -186,31 +186,31 @@ namespace UI._AppCode
 
                 string row = "";
 
-                foreach (DeviceEventModel pointValue in recorder)
+                foreach (DeviceEventModel deviceEvent in deviceEvents)
                 {
-                    row = pointValue.Date.ToString();
-                    row = row + "\t" + pointValue.Code;
+                    row = deviceEvent.Date.ToString();
+                    row = row + "\t" + deviceEvent.Code;
                     // The event code's string form is used as the resource key for its
                     // description.
-                    row = row + "\t" + ResourceTranslateManager.Instance.GetString(pointValue.Code.ToString(), ConfigurationSettings.CurrentCulture);
-                    if (pointValue.Value != null)
+                    row = row + "\t" + ResourceTranslateManager.Instance.GetString(deviceEvent.Code.ToString(), ConfigurationSettings.CurrentCulture);
+                    if (deviceEvent.Value != null)
                     {
                         // A value of any type other than double is written as a program reference,
                         // e.g. "Program 3"; a double gets the scale symbol, e.g. "21.5 °C".
-                        if (pointValue.Value.GetType() != typeof(double))
+                        if (deviceEvent.Value.GetType() != typeof(double))
                         {
                             row = row + "\t" + ResourceTranslateManager.Instance.GetString("Program", ConfigurationSettings.CurrentCulture)
-                                + " " + pointValue.Value;
+                                + " " + deviceEvent.Value;
                         }
                         else
                         {
                             if (scaleConverter != null)
                             {
-                                row = row + "\t" + pointValue.Value + " " + scaleConverter.GetDegreeWithScaleSymbol();
+                                row = row + "\t" + deviceEvent.Value + " " + scaleConverter.GetDegreeWithScaleSymbol();
                             }
                             else
                             {
-                                row = row + "\t" + pointValue.Value;
+                                row = row + "\t" + deviceEvent.Value;
                             }
                         }
                     }
