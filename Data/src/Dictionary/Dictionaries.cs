@@ -54,7 +54,7 @@ namespace Data.Dictionary
         {
             IList<CalviRo.Data.Dictionary.Dictionary> result = new List<CalviRo.Data.Dictionary.Dictionary>();
 
-            result.Add(new CalviRo.Data.Dictionary.Dictionary(SettingsLib.Enum.ProgramInterval.Minutes_3, "dictionaryIntervalk1", "periodi3min"));
+            result.Add(new CalviRo.Data.Dictionary.Dictionary(SettingsLib.Enum.ProgramInterval.Minutes3, "dictionaryIntervalk1", "periodi3min"));
             result.Add(new CalviRo.Data.Dictionary.Dictionary(SettingsLib.Enum.ProgramInterval.Minutes15, "dictionaryIntervalk2", "periodi15min"));
             result.Add(new CalviRo.Data.Dictionary.Dictionary(SettingsLib.Enum.ProgramInterval.Minutes30, "dictionaryIntervalk3", "periodi30min"));
             result.Add(new CalviRo.Data.Dictionary.Dictionary(SettingsLib.Enum.ProgramInterval.Minutes45, "dictionaryIntervalk4", "periodi45min"));

@@ -12,7 +12,7 @@ namespace SettingsLib.Enum
     /// </summary>
     public static class ProgramInterval
     {
-        public const int Minutes_3 = 0;
+        public const int Minutes3 = 0;
         public const int Minutes15 = 1;
         public const int Minutes30 = 2;
         public const int Minutes45 = 3;
