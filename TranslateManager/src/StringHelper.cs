@@ -15,14 +15,14 @@ namespace TranslateManager {
         /// Returns empty for a null array; each element, even null or empty, gets a trailing ", "
         /// added.
         /// </summary>
-        public static string CreateQueryString(string[] str) {
-            if(str == null) {
+        public static string CreateQueryString(string[] values) {
+            if(values == null) {
                 return string.Empty; 
             }
 
             StringBuilder strBuilder = new StringBuilder();
-            foreach(string tmpStr in str) {
-                strBuilder.Append(tmpStr + ", ");
+            foreach(string value in values) {
+                strBuilder.Append(value + ", ");
             }
 
             // Strips the final ", ", so {"a","b"} yields "a, b"; an empty array leaves nothing to
