@@ -78,11 +78,11 @@ namespace Data.Program
             // keeps 0 to 4 and leaves 5 to 7 null.
             set
             {
-                short beginCopy;
+                short copyCount;
                 if (_segments > value)
-                    beginCopy = value;
+                    copyCount = value;
                 else
-                    beginCopy = _segments;
+                    copyCount = _segments;
                 // The old count is stored before _segments changes so SegmentsBeforeEdit reports
                 // the size prior to this assignment.
                 _segments_before_edit = _segments;
@@ -92,7 +92,7 @@ namespace Data.Program
                 ISegment[] newSegments = new ISegment[_segments];
                 // On the first assignment _segments is 0, so nothing is copied and the null
                 // _segment array is never touched.
-                for (var i = 0; i < beginCopy; i++)
+                for (var i = 0; i < copyCount; i++)
                 {
                     if (_segment[i] != null)
                         newSegments[i] = _segment[i];
