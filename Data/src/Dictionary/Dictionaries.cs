@@ -144,7 +144,7 @@ namespace Data.Dictionary
         public static IList<CalviRo.Data.Dictionary.Dictionary> GetProtectionClass()
         {
             string group = ResourceTranslateManager.Instance.GetString("dictionaryProtectionClassGrupa", ConfigurationSettings.CurrentCulture);
-            IList<CalviRo.Data.Dictionary.Dictionary> result = new List<CalviRo.Data.Dictionary.Dictionary>()
+            return new List<CalviRo.Data.Dictionary.Dictionary>()
             {
                 new CalviRo.Data.Dictionary.Dictionary(group+"A", "IP20"),
                 new CalviRo.Data.Dictionary.Dictionary(group+"B", "AciPK44C"),
@@ -152,7 +152,6 @@ namespace Data.Dictionary
                 new CalviRo.Data.Dictionary.Dictionary(group+"D", "IPAci65"),
                 new CalviRo.Data.Dictionary.Dictionary(group+"F", "Ip655f")
             };
-            return result;
         }
 
         /// <summary>
@@ -189,7 +188,7 @@ namespace Data.Dictionary
         /// </summary>
         public static IList<CalviRo.Data.Dictionary.Dictionary> GetUartBaudrate()
         {
-            var result = new List<CalviRo.Data.Dictionary.Dictionary>()
+            return new List<CalviRo.Data.Dictionary.Dictionary>()
             {
                 new CalviRo.Data.Dictionary.Dictionary("9600","9600"),
                 new CalviRo.Data.Dictionary.Dictionary("19200", "19200"),
@@ -201,10 +200,6 @@ namespace Data.Dictionary
                 new CalviRo.Data.Dictionary.Dictionary("74880","74880"),
                 new CalviRo.Data.Dictionary.Dictionary("115200","115200")
             };
-
-
-
-            return result;
         }
 
         /// <summary>
@@ -235,7 +230,7 @@ namespace Data.Dictionary
         /// </summary>
         public static IList<CalviRo.Data.Dictionary.Dictionary> GetCompensationSpeed()
         {
-            var result = new List<CalviRo.Data.Dictionary.Dictionary>()
+            return new List<CalviRo.Data.Dictionary.Dictionary>()
             {
                 new CalviRo.Data.Dictionary.Dictionary(0,"dictionaryMedium","dictionaryMedium", null),
                 new CalviRo.Data.Dictionary.Dictionary(1,"dictionaryMinimum","dictionaryMinimum", null),
@@ -243,7 +238,6 @@ namespace Data.Dictionary
                 new CalviRo.Data.Dictionary.Dictionary(3,"dictionaryFast","dictionaryFast", null),
                 new CalviRo.Data.Dictionary.Dictionary(4,"dictionarySlow", "dictionarySlow", null)
             };
-            return result;
         }
 
 
