@@ -36,7 +36,7 @@ namespace Common.SavingData
         /// Reverse of the header writer: it reads the same fields in the same order and builds a
         /// new device with fresh settings.
         /// </summary>
-        private static IThermomatDevice AddDeviceInfoHeader(BinaryReader reader)
+        private static IThermomatDevice ReadDeviceInfoHeader(BinaryReader reader)
         {
             var binaryfile = new Common.FileData.BinaryFile();
             binaryfile.GetApplicationVersion(reader);
@@ -61,7 +61,7 @@ namespace Common.SavingData
         /// followed by an 8-byte double when the flag is true. With three readings present the
         /// record is 8 + 16 + 3×8 = 48 bytes.
         /// </summary>
-        private static void AddDeviceInfoHeader(IThermomatDevice device, Data.ThermomatRecorderPointValue pointValue, BinaryWriter writer)
+        private static void AddPoint(IThermomatDevice device, Data.ThermomatRecorderPointValue pointValue, BinaryWriter writer)
         {
             // ToBinary keeps the DateTime Kind, so FromBinary on load restores local or UTC time
             // correctly.
@@ -238,7 +238,7 @@ namespace Common.SavingData
             BinaryReader reader = new BinaryReader(stream);
             using (reader)
             {
-                device = AddDeviceInfoHeader(reader);
+                device = ReadDeviceInfoHeader(reader);
                 // len now counts only the record bytes after the header.
                 len -= reader.BaseStream.Position;
                 while (len > 0)
@@ -389,7 +389,7 @@ namespace Common.SavingData
                 // The record is written at the current end of the file, so existing points are
                 // kept.
                 writer.BaseStream.Position = writer.BaseStream.Length;
-                AddDeviceInfoHeader(device, point, writer);
+                AddPoint(device, point, writer);
             }
         }
         /// <summary>
@@ -405,7 +405,7 @@ namespace Common.SavingData
                 AddDeviceInfoHeader(device, writer);
                 foreach (var pointValue in recorder)
                 {
-                    AddDeviceInfoHeader(device, pointValue, writer);
+                    AddPoint(device, pointValue, writer);
                 }
             }
         }
