@@ -47,7 +47,7 @@ namespace Common.SavingData
             {
                 // The header must come first because LoadData reads it first and uses its sensor
                 // flags to decide which fields each record contains.
-                WriterHead(device, binaryWriter);
+                WriteHead(device, binaryWriter);
 
                 // zapis rekordów pomiarowych
                 foreach (var recorderPointValue in recorder)
@@ -606,7 +606,7 @@ namespace Common.SavingData
 
             try
             {
-                WriterHead(device, binaryWriter);
+                WriteHead(device, binaryWriter);
             }
             finally
             {
@@ -619,7 +619,7 @@ namespace Common.SavingData
         /// </summary>
         /// <param name="device">urządzenie, z którego pochodzą dane</param>
         /// <param name="binaryWriter">BinaryWriter</param>
-        private static void WriterHead(IDevice device, BinaryWriter binaryWriter)
+        private static void WriteHead(IDevice device, BinaryWriter binaryWriter)
         {
             // The field order below is the file format. ReadHead reads the same fields in the same
             // order with matching sizes, for example Address as Int32 and TemperatureMin and
