@@ -391,8 +391,6 @@ namespace Common.SavingData
                 while (binaryReader.BaseStream.Position < binaryReader.BaseStream.Length)
                 {
                     var recorderPointValue = new RecorderPointValue();
-                    // The file object created here is not used inside the loop.
-                    BinaryFile file = new BinaryFile();
 
                     // zmieniamy format w którym czyta 
                     if (!device.DeviceDescription.StartsWith("BLUETOOTH_SERIES:"))
