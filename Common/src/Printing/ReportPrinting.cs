@@ -19,10 +19,10 @@ namespace Common.Printing
         {
             this.culture = culture;
             this.reportDT = ReportDT;
-            Sending();
+            Print();
         }
 
-        private void Sending()
+        private void Print()
         {
 
             System.Drawing.Printing.PrintDocument printDocument = new System.Drawing.Printing.PrintDocument();
@@ -34,7 +34,7 @@ namespace Common.Printing
             PrintPreviewDialog pdlg = new PrintPreviewDialog();
             pdlg.Document = printDocument;
 
-            printDocument.PrintPage += new PrintPageEventHandler(this.Sending);
+            printDocument.PrintPage += new PrintPageEventHandler(this.printDocument_PrintPage);
 
             if (printDlg.ShowDialog() == DialogResult.OK)
             {
@@ -51,7 +51,7 @@ namespace Common.Printing
         /// temperature 1, temperature 2 and light level, in that order. A table without rows
         /// prints the names with empty values.
         /// </summary>
-        private void Sending(object sender, PrintPageEventArgs e)
+        private void printDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
             Graphics g = e.Graphics;
             Font drawFont = new Font("Courier New", 10);
