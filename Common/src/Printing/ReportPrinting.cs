@@ -15,10 +15,10 @@ namespace Common.Printing
         /// <summary>
         /// Opens the print dialog immediately from the constructor.
         /// </summary>
-        public ReportPrinting(DataTable ReportDT, CultureInfo culture)
+        public ReportPrinting(DataTable reportDT, CultureInfo culture)
         {
             this.culture = culture;
-            this.reportDT = ReportDT;
+            this.reportDT = reportDT;
             Print();
         }
 
@@ -55,7 +55,7 @@ namespace Common.Printing
         {
             Graphics g = e.Graphics;
             Font drawFont = new Font("Courier New", 10);
-            object[] rg = (reportDT.Rows.Count > 0 ? reportDT.Rows[0] : reportDT.NewRow()).ItemArray;
+            object[] cells = (reportDT.Rows.Count > 0 ? reportDT.Rows[0] : reportDT.NewRow()).ItemArray;
 
 
             float line = drawFont.GetHeight(g);
@@ -63,12 +63,12 @@ namespace Common.Printing
             g.DrawString("_______________________________________", drawFont, Brushes.Black, 10, 10 + 2 * line);
 
             g.DrawString(ResourceTranslateManager.Instance.GetString("Parameter", culture) + "               " + ResourceTranslateManager.Instance.GetString("Value", culture), drawFont, Brushes.Black, 10, 10 + 3 * line);
-            g.DrawString(ResourceTranslateManager.Instance.GetString("Humidity", culture) + "                " + rg[0].ToString(), drawFont, Brushes.Black, 10, 10 + 4 * line);
-            g.DrawString(ResourceTranslateManager.Instance.GetString("CO", culture) + "                      " + rg[1].ToString(), drawFont, Brushes.Black, 10, 10 + 5 * line);
-            g.DrawString(ResourceTranslateManager.Instance.GetString("Voltage", culture) + "                  " + rg[2].ToString(), drawFont, Brushes.Black, 10, 10 + 6 * line);
-            g.DrawString(ResourceTranslateManager.Instance.GetString("Temperature1", culture) + "          " + rg[3].ToString(), drawFont, Brushes.Black, 10, 10 + 7 * line);
-            g.DrawString(ResourceTranslateManager.Instance.GetString("Temperature2", culture) + "          " + rg[4].ToString(), drawFont, Brushes.Black, 10, 10 + 8 * line);
-            g.DrawString(ResourceTranslateManager.Instance.GetString("LightLevel", culture) + "              " + rg[5].ToString(), drawFont, Brushes.Black, 10, 10 + 9 * line);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("Humidity", culture) + "                " + cells[0].ToString(), drawFont, Brushes.Black, 10, 10 + 4 * line);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("CO", culture) + "                      " + cells[1].ToString(), drawFont, Brushes.Black, 10, 10 + 5 * line);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("Voltage", culture) + "                  " + cells[2].ToString(), drawFont, Brushes.Black, 10, 10 + 6 * line);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("Temperature1", culture) + "          " + cells[3].ToString(), drawFont, Brushes.Black, 10, 10 + 7 * line);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("Temperature2", culture) + "          " + cells[4].ToString(), drawFont, Brushes.Black, 10, 10 + 8 * line);
+            g.DrawString(ResourceTranslateManager.Instance.GetString("LightLevel", culture) + "              " + cells[5].ToString(), drawFont, Brushes.Black, 10, 10 + 9 * line);
 
             drawFont.Dispose();
 
