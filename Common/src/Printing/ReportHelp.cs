@@ -34,7 +34,7 @@ namespace Common.Printing
             PrintPreviewDialog pdlg = new PrintPreviewDialog();
             pdlg.Document = printDocument;
 
-            printDocument.PrintPage += new PrintPageEventHandler(this.printDocument1_PrintPage);
+            printDocument.PrintPage += new PrintPageEventHandler(this.printDocument_PrintPage);
 
             if (printDlg.ShowDialog() == DialogResult.OK)
             {
@@ -52,7 +52,7 @@ namespace Common.Printing
         /// temperature and first temperature; row cells are consumed with the same flags in the
         /// same order. Each page repeats the header; rows that do not fit go on the next page.
         /// </summary>
-        private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
+        private void printDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
             Graphics g = e.Graphics;
             Font drawFont = new Font("Courier New", 10);
