@@ -96,35 +96,35 @@ namespace Common.Printing
                 int index = 0;
                 // index advances only when a cell is printed, so a null cell makes the next column
                 // reread it.
-                string str = row[index++].ToString() + "         ";
+                string rowText = row[index++].ToString() + "         ";
 
                 if (row[index] != null)
-                    str = str + row[index++].ToString();
+                    rowText = rowText + row[index++].ToString();
                 else
-                    str = str + "      ";
+                    rowText = rowText + "      ";
 
                 if (device.IsOpenDoorSensor)
                 {
-                    str = str + "      " + row[index++].ToString();
+                    rowText = rowText + "      " + row[index++].ToString();
                 }
 
                 if (device.IsAdditionalTemperatureSensor)
                 {
                     if (row[index] != null)
-                        str = str + "   " + row[index++].ToString();
+                        rowText = rowText + "   " + row[index++].ToString();
                     else
-                        str = str + "     ";
+                        rowText = rowText + "     ";
                 }
 
                 if (device.IsHumiditySensor)
                 {
                     if (row[index] != null)
-                        str = str + "      " + row[index++].ToString();
+                        rowText = rowText + "      " + row[index++].ToString();
                     else
-                        str = str + "      ";
+                        rowText = rowText + "      ";
                 }
 
-                g.DrawString(str, drawFont, Brushes.Black, 10, y);
+                g.DrawString(rowText, drawFont, Brushes.Black, 10, y);
                 y += drawFont.GetHeight(g);
                 printedRows++;
             }
