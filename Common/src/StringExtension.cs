@@ -154,8 +154,7 @@ namespace Common
         public double CelsiusToFahrenheit(double temperatureCelsius)
         {
             // The result is F = C × 9/5 + 32, so -18 °C gives -0.4 °F. The value is not rounded.
-            double result = (double)temperatureCelsius * 9 / 5 + 32;
-            return result;
+            return temperatureCelsius * 9 / 5 + 32;
         }
 
         /// <summary>
@@ -166,8 +165,7 @@ namespace Common
         public double FahrenheitToCelsius(double temperatureFahrenheit)
         {
             // The result is C = (F − 32) × 5/9, so 41 °F gives 5 °C.
-            double result = ((double)temperatureFahrenheit - 32) * 5 / 9;
-            return result;
+            return (temperatureFahrenheit - 32) * 5 / 9;
         }
 
         /// <summary>
@@ -180,8 +178,7 @@ namespace Common
             // double.Parse uses the current thread culture, so "1,5" and "1.5" are read
             // differently depending on locale. Invalid or null text throws.
             double dbl = double.Parse(temperatureCelsius);
-            double result = (double)dbl * 9 / 5 + 32;
-            return result;
+            return dbl * 9 / 5 + 32;
         }
 
         /// <summary>
@@ -192,8 +189,7 @@ namespace Common
         public double FahrenheitToCelsius(string temperatureFahrenheit)
         {
             double dbl = double.Parse(temperatureFahrenheit);
-            double result = ((double)dbl - 32) * 5 / 9;
-            return result;
+            return (dbl - 32) * 5 / 9;
         }
 
         /// <summary>
