@@ -177,8 +177,8 @@ namespace Common
         {
             // double.Parse uses the current thread culture, so "1,5" and "1.5" are read
             // differently depending on locale. Invalid or null text throws.
-            double dbl = double.Parse(temperatureCelsius);
-            return dbl * 9 / 5 + 32;
+            double celsius = double.Parse(temperatureCelsius);
+            return celsius * 9 / 5 + 32;
         }
 
         /// <summary>
@@ -188,8 +188,8 @@ namespace Common
         /// <returns>Temperatura w stopniah Celsjusza</returns>
         public double FahrenheitToCelsius(string temperatureFahrenheit)
         {
-            double dbl = double.Parse(temperatureFahrenheit);
-            return (dbl - 32) * 5 / 9;
+            double fahrenheit = double.Parse(temperatureFahrenheit);
+            return (fahrenheit - 32) * 5 / 9;
         }
 
         /// <summary>
