@@ -65,7 +65,7 @@ namespace Common.Approximation
                     {
                         // Normal-equation matrix: entry (i, j) is the sum of x^(i+j) over all
                         // points.
-                        sum += Math.Pow(((ApproximationPoint)statisticsData[k]).X, (double)(i + j));
+                        sum += Math.Pow(((ApproximationPoint)statisticsData[k]).X, i + j);
                     }
                     t_array[i, j] = sum;
                 }
@@ -77,7 +77,7 @@ namespace Common.Approximation
                 for (int j = 0; j < statisticsData.Count; j++)
                 {
                     // Right-hand side: entry i is the sum of y·x^i.
-                    sum += ((ApproximationPoint)statisticsData[j]).Y * Math.Pow(((ApproximationPoint)statisticsData[j]).X, (double)i);
+                    sum += ((ApproximationPoint)statisticsData[j]).Y * Math.Pow(((ApproximationPoint)statisticsData[j]).X, i);
                 }
                 f_array[i] = sum;
             }
@@ -151,7 +151,7 @@ namespace Common.Approximation
         double F(double[] ar, int n, double x)
         {
             if (n == 0) return ar[0];
-            double f = (double)ar[n] * x;
+            double f = ar[n] * x;
             for (int i = 1; i < n; ++i)
             {
                 f = (f + ar[n - i]) * x;
