@@ -44,14 +44,12 @@ namespace Common.Approximation
 
             borderMin = ((ApproximationPoint)statisticsData[0]).X;
             borderMax = ((ApproximationPoint)statisticsData[statisticsData.Count - 1]).X;
-            double temp;
             foreach (ApproximationPoint p in statisticsData)
             {
                 // Maps X into about (0, 1] to keep powers up to 2n well conditioned; e.g. X from 0
                 // to 9.9 gives 0.01 for the first point and 1 for the last. The 0.1 offset avoids
                 // division by zero when all X are equal.
-                temp = (0.1 + p.X - borderMin) / (0.1 + borderMax - borderMin);
-                p.X = temp;
+                p.X = (0.1 + p.X - borderMin) / (0.1 + borderMax - borderMin);
             }
 
 
