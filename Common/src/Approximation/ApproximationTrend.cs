@@ -10,7 +10,7 @@ namespace Common.Approximation
     public class ApproximationTrend
     {
         ArrayList statisticsData = new ArrayList();
-        ArrayList newArrayList = new ArrayList();
+        ArrayList approximatedPoints = new ArrayList();
 
         double borderMin; double borderMax;
 
@@ -136,10 +136,10 @@ namespace Common.Approximation
             foreach (ApproximationPoint p in statisticsData)
             {
                 // Output point X is the input Date and Y the fitted value at the scaled X.
-                newArrayList.Add(new ApproximationPoint(p.Date, F(f_array, polinomial, p.X)));
+                approximatedPoints.Add(new ApproximationPoint(p.Date, F(f_array, polinomial, p.X)));
             }
 
-            return newArrayList;
+            return approximatedPoints;
 
         }
 
