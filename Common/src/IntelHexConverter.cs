@@ -57,7 +57,7 @@ namespace Common
                 // minimum is colon, count, address, type and checksum.
                 if (readLine.Length < 11 || readLine[0] != ':') break;
 
-                byte byte_number = ToByte(readLine, 1);
+                byte byteCount = ToByte(readLine, 1);
                 int address = ToInt32(readLine, 3);
                 byte recordType = ToByte(readLine, 7);
                 switch (recordType)
