@@ -91,13 +91,7 @@ namespace Data
             hostItemNode.AppendChild(nameNode);
             hostItemNode.AppendChild(hostNode);
             hostItemNode.AppendChild(portNode);
-            // A document without a root, as after loading a missing file, gets one first.
-            if (xmlDoc.DocumentElement == null)
-            {
-                xmlDoc.AppendChild(xmlDoc.CreateElement("recent_hosts_collection"));
-            }
-            xmlDoc.DocumentElement.AppendChild(hostItemNode);
-            xmlDoc.Save(ConfigurationSettings.HostsDocumentPath);
+            AppendToHostFile(hostItemNode);
         }
         private void AddInHostFileSerialItem(HostValue hostItem)
         {
@@ -118,6 +112,14 @@ namespace Data
             hostItemNode.AppendChild(nameNode);
             hostItemNode.AppendChild(addressNode);
             hostItemNode.AppendChild(portNameNode);
+            AppendToHostFile(hostItemNode);
+        }
+        /// <summary>
+        /// Appends a host node to the document and saves it.
+        /// </summary>
+        private void AppendToHostFile(XmlNode hostItemNode)
+        {
+            // A document without a root, as after loading a missing file, gets one first.
             if (xmlDoc.DocumentElement == null)
             {
                 xmlDoc.AppendChild(xmlDoc.CreateElement("recent_hosts_collection"));
